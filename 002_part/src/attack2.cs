@@ -1,0 +1,12 @@
+using UnityEngine;
+
+[System.Serializable]
+public class attack2 : MonoBehaviour {
+	/// <summary>
+	/// Empty Start hook.
+	/// </summary>
+	public virtual void Start () {	}
+
+	// Update is called once per frame
+	public virtual void Update () { }
+}
