@@ -12,13 +12,13 @@ public class g4reset : MonoBehaviour
 	public Vector3 pos;
 	public Transform inner;
 
-	public override void Start ()
+	public virtual void Start ()
 	{
 		// Start assumes inner is set; the null check on contact comes too late to guard this read.
 		pos = inner.transform.localPosition;
 	}
 
-	public override void OnTriggerEnter (Collider o)
+	public virtual void OnTriggerEnter (Collider o)
 	{
 		if (o.name == "g4killer" && inner != null) {
 			inner.transform.localPosition = pos;
@@ -26,7 +26,7 @@ public class g4reset : MonoBehaviour
 		}
 	}
 
-	public override void Main ()
+	public virtual void Main ()
 	{
 	}
 

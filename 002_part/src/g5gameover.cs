@@ -36,7 +36,7 @@ public partial class g5gameover : MonoBehaviour
 	public AudioClip srevive;
 
 	// Use this for initialization
-	public override void Start ()
+	public virtual void Start ()
 	{
 		mycamanim = (Animation)mycam.GetComponent (typeof(Animation));
 		heroanim = (Animation)hero.GetComponent (typeof(Animation));
@@ -53,7 +53,7 @@ public partial class g5gameover : MonoBehaviour
 	/// Only the two dummy names act here; any other collider is ignored and the coroutine ends at
 	/// once.
 	/// </summary>
-	public override IEnumerator OnTriggerEnter (Collider o)
+	public virtual IEnumerator OnTriggerEnter (Collider o)
 	{
 		if (o.name == "heroedummy") {
 			hp2company ();
@@ -63,7 +63,7 @@ public partial class g5gameover : MonoBehaviour
 		yield break;
 	}
 
-	public override void updatelife ()
+	public virtual void updatelife ()
 	{
 		// Life is read against a full bar of 400, so a life of 100 fills a quarter of it; if life
 		// is an integer, the division truncates to 0 until life reaches 400.
@@ -74,7 +74,7 @@ public partial class g5gameover : MonoBehaviour
 	// Switch Sword between hand and back
 	//--------------------------------------------
 
-	public override void switchsword ()
+	public virtual void switchsword ()
 	{
 		// The flag and the two sword objects must change together, so exactly one sword shows and
 		// the flag tells which.
@@ -91,7 +91,7 @@ public partial class g5gameover : MonoBehaviour
 		}
 	}
 
-	public override void Main ()
+	public virtual void Main ()
 	{
 	}
 }

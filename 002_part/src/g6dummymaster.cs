@@ -8,15 +8,15 @@ using UnityEngine.UI;
 [Serializable]
 public class g6dummymaster : MonoBehaviour
 {
-	public override void Start ()
+	public virtual void Start ()
 	{
 	}
 
-	public override void Update ()
+	public virtual void Update ()
 	{
 	}
 
-	public override void Main ()
+	public virtual void Main ()
 	{
 	}
 }

@@ -22,7 +22,7 @@ public class g6princess : MonoBehaviour
 	public GameObject trail;
 	public GameObject princesskiller;
 
-	public override void Start ()
+	public virtual void Start ()
 	{
 		follow = true;
 		speed = 3;
@@ -31,7 +31,7 @@ public class g6princess : MonoBehaviour
 		mapclicks.ltl = 6;
 	}
 
-	public override void Update ()
+	public virtual void Update ()
 	{
 		// Following stops during the show-off so the scripted positions set in showoff are not
 		// overwritten by chasing.
@@ -41,7 +41,7 @@ public class g6princess : MonoBehaviour
 		}
 	}
 
-	public override IEnumerator OnTriggerEnter (Collider o)
+	public virtual IEnumerator OnTriggerEnter (Collider o)
 	{
 		// Reaching the hero stops the chase; the exit handler starts it again, unless a show-off
 		// is running.
@@ -65,7 +65,7 @@ public class g6princess : MonoBehaviour
 		}
 	}
 
-	public override IEnumerator OnTriggerExit (Collider o)
+	public virtual IEnumerator OnTriggerExit (Collider o)
 	{
 		if (o.gameObject.name == "Achilles" && !showingoff) {
 			// Waits half a second so the princess does not start running the moment the hero steps
@@ -80,7 +80,7 @@ public class g6princess : MonoBehaviour
 	// Princess show off
 	//--------------------------------------------
 
-	public override IEnumerator showoff ()
+	public virtual IEnumerator showoff ()
 	{
 		// Snaps both characters onto fixed spots, the princess at z 218 and the hero at z 210, so
 		// the camera clip frames them.
@@ -119,7 +119,7 @@ public class g6princess : MonoBehaviour
 	// Reset from show off 
 	//--------------------------------------------
 
-	public override void reset ()
+	public virtual void reset ()
 	{
 		((Collider)hero.GetComponent (typeof(Collider))).enabled = true;
 		showingoff = false;
@@ -131,7 +131,7 @@ public class g6princess : MonoBehaviour
 		gamebuttons.active = true;
 	}
 
-	public override void Main ()
+	public virtual void Main ()
 	{
 	}
 }

@@ -25,7 +25,7 @@ public class g6target : MonoBehaviour
 	public GameObject achilles;
 	public GameObject splash;
 
-	public override void Start ()
+	public virtual void Start ()
 	{
 		// The prompt starts out telling the player to bring the princess back to the ship.
 		message.text = "Come back with Princess !";
@@ -34,13 +34,13 @@ public class g6target : MonoBehaviour
 		mapclicks.ltl = 6;
 	}
 
-	public override void Update ()
+	public virtual void Update ()
 	{
 		if (shipmove)
 			ship.Translate (Vector3.forward * Time.deltaTime * 1);
 	}
 
-	public override void OnTriggerEnter (Collider o)
+	public virtual void OnTriggerEnter (Collider o)
 	{
 		if (o.name == "Princess") {
 			heroine = true;
@@ -54,7 +54,7 @@ public class g6target : MonoBehaviour
 		}
 	}
 
-	public override void OnTriggerExit (Collider o)
+	public virtual void OnTriggerExit (Collider o)
 	{
 		// The princess stays parented to the ship when she leaves; only the hero is unparented.
 		if (o.name == "Princess")
@@ -69,7 +69,7 @@ public class g6target : MonoBehaviour
 	// Check if all characters are on target
 	//--------------------------------------------
 
-	public override IEnumerator check ()
+	public virtual IEnumerator check ()
 	{
 		// Every entry starts check, so done can start once per entry that finds both on board.
 		if (hero && heroine)
@@ -87,7 +87,7 @@ public class g6target : MonoBehaviour
 	// Level Complete
 	//--------------------------------------------
 
-	public override IEnumerator done ()
+	public virtual IEnumerator done ()
 	{
 		// Saved progress is raised to 6 but never lowered below a higher value.
 		if (PlayerPrefs.GetInt ("completed", 0) <= 6)
@@ -108,7 +108,7 @@ public class g6target : MonoBehaviour
 	// Game Over 
 	//--------------------------------------------
 
-	public override void gameOver ()
+	public virtual void gameOver ()
 	{
 		// Shows the game-over screen with its victory panel on top.
 		goscreen.active = true;
@@ -119,12 +119,12 @@ public class g6target : MonoBehaviour
 	// Player has to get heroine
 	//--------------------------------------------
 
-	public override void getheroine ()
+	public virtual void getheroine ()
 	{
 		messageanim.Play ("targetmessage");
 	}
 
-	public override void Main ()
+	public virtual void Main ()
 	{
 	}
 }

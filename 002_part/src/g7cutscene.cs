@@ -28,7 +28,7 @@ public class g7cutscene : MonoBehaviour
 	public Animation screenanim;
 	public bool once;
 
-	public override IEnumerator Start ()
+	public virtual IEnumerator Start ()
 	{
 		cam1anim = (Animation)cam1.GetComponent (typeof(Animation));
 		cam2anim = (Animation)cam2.GetComponent (typeof(Animation));
@@ -51,7 +51,7 @@ public class g7cutscene : MonoBehaviour
 	}
 
 	// Select the for giving screen on touch in cut scene
-	public override void Update ()
+	public virtual void Update ()
 	{
 		// Skipping is allowed only once; it ends the slow motion, turns this object off and goes
 		// straight to the prince position.
@@ -68,7 +68,7 @@ public class g7cutscene : MonoBehaviour
 		}
 	}
 
-	public override IEnumerator playcut ()
+	public virtual IEnumerator playcut ()
 	{
 		cam1.active = true;
 		cam1anim.Play ("g7cam1");
@@ -85,7 +85,7 @@ public class g7cutscene : MonoBehaviour
 		cam3.active = true;
 	}
 
-	public override void Main ()
+	public virtual void Main ()
 	{
 	}
 }

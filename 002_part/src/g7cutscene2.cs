@@ -29,7 +29,7 @@ public class g7cutscene2 : MonoBehaviour
 	public AudioSource caudio;
 
 	// Use this for initialization
-	public override void Start ()
+	public virtual void Start ()
 	{
 		caudio = (AudioSource)GetComponent (typeof(AudioSource));
 		heroanim = (Animation)hero.GetComponent (typeof(Animation));
@@ -40,7 +40,7 @@ public class g7cutscene2 : MonoBehaviour
 
 	}
 
-	public override void Update ()
+	public virtual void Update ()
 	{
 		// Any finished touch skips, with no once flag, so this can repeat while the object stays
 		// active.
@@ -57,7 +57,7 @@ public class g7cutscene2 : MonoBehaviour
 	// Who is the arrow hitting
 	//--------------------------------------------
 
-	public override IEnumerator OnTriggerEnter (Collider o)
+	public virtual IEnumerator OnTriggerEnter (Collider o)
 	{
 		Debug.Log (o.name);
 
@@ -106,7 +106,7 @@ public class g7cutscene2 : MonoBehaviour
 	// Cry scene activation
 	//--------------------------------------------
 
-	public override void cry ()
+	public virtual void cry ()
 	{
 		princepos.active = true;
 		passengers.active = false;
@@ -118,7 +118,7 @@ public class g7cutscene2 : MonoBehaviour
 	// Skip cry scene
 	//--------------------------------------------
 
-	public override void skipcry ()
+	public virtual void skipcry ()
 	{
 		screenanim.Play ("screenon");
 		princepos.active = true;
@@ -128,7 +128,7 @@ public class g7cutscene2 : MonoBehaviour
 		gameObject.active = false;
 	}
 
-	public override void Main ()
+	public virtual void Main ()
 	{
 	}
 }

@@ -20,7 +20,7 @@ public class g7cutscene3 : MonoBehaviour
 
 	public Animation heroanim;
 
-	public override IEnumerator Start ()
+	public virtual IEnumerator Start ()
 	{
 		// Initialize 
 		screenanim = (Animation)screen.GetComponent (typeof(Animation));
@@ -60,7 +60,7 @@ public class g7cutscene3 : MonoBehaviour
 		Destroy (gameObject);
 	}
 
-	public override void Main ()
+	public virtual void Main ()
 	{
 	}
 }
