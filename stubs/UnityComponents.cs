@@ -61,7 +61,7 @@ namespace UnityEngine
 			if (s == null) return false;
 			foreach (AnimationState o in states) if (o != s) { o.enabled = false; o.time = 0; }
 			queue.Clear();
-			if (!s.enabled) { s.enabled = true; s.time = 0; }
+			s.enabled = true;	// a stopped state is at 0 unless the script set its time (e.g. the end, to play backwards)
 			return true;
 		}
 		public void CrossFade(string name) { Play(name); }
@@ -130,7 +130,9 @@ namespace UnityEngine
 		public void Play() { playing = true; startedAt = Time.time; }
 		public void Stop() { playing = false; }
 		public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1); }
-		public void PlayOneShot(AudioClip clip, float volumeScale) { }
+		public void PlayOneShot(AudioClip clip, float volumeScale) { shots.Add(clip); }
+		/// <summary>Host: the clips given to PlayOneShot, oldest first (nothing is heard).</summary>
+		[NonSerialized] public readonly List<AudioClip> shots = new List<AudioClip>();
 	}
 
 	/// <summary>A plain collider: a unit box, or the BoxCollider's, scaled by its object.</summary>

@@ -182,9 +182,9 @@ public class RCollision : MonoBehaviour
 							RStatus.slowmotionattack = true; //slow attack
 							RStatus.slowshield = true; //make game invincible for a while
 						}
-						if((o.name=="enemyLion")||(o.name=="enemyCheetah")||(o.name=="enemySpartanKing")) //if it's the lion not dead					
+						if((o.name=="enemyLion")||(o.name=="enemyCheetah")) //if it's the lion not dead					
 							lionSound(false); //play lion growling sound
-						else if(o.name=="enemySpartanKing") //if it's the lion not dead					
+						else if(o.name=="enemySpartanKing") //if it's the spartan king					
 							soldierSound(false); //play solder growling sound
 							
 							
@@ -192,9 +192,9 @@ public class RCollision : MonoBehaviour
 					}
 					else //if game is not playing
 					{
-						if((o.name=="enemyLion")||(o.name=="enemyCheetah")||(o.name=="enemySpartanKing")) //if it's the lion not dead					
+						if((o.name=="enemyLion")||(o.name=="enemyCheetah")) //if it's the lion not dead					
 							lionSound(true); //play attacking sound
-						else if(o.name=="enemySpartanKing") //if it's the lion not dead					
+						else if(o.name=="enemySpartanKing") //if it's the spartan king					
 							soldierSound(true); //play attacking sound
 					}
 	

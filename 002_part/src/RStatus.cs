@@ -386,7 +386,7 @@ public class RStatus : MonoBehaviour {
 		 jumptut.active=false;
 		 movetut.active=false;
 		 tilttut.active=false;
-		 tilttut.active=false;
+		 swimtut.active=false;
 		 swipeupstandby=false;
 		 swipedownstandby=false;
 		 swipesidestandby=false;

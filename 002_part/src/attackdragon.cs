@@ -318,7 +318,7 @@ public class attackdragon : MonoBehaviour {
 		StatesCS.hanging=true;
 		joystick.active=false;
 		move.active=true;
-		walljump=true;
+		attack.walljump=true;
 		}
 		else
 		{
@@ -344,7 +344,7 @@ public class attackdragon : MonoBehaviour {
 		// direction.
 		vec.y = heading;
 		achillesouter.eulerAngles = vec;
-		pushstart=true;
+		attack.pushstart=true;
 		camanimation.Play("wallon");
 		joystick.active=false;
 		pushmove.active=true;
@@ -352,7 +352,7 @@ public class attackdragon : MonoBehaviour {
 		else
 		{
 		StatesCS.pushing = false;
-		pushstop=true;
+		attack.pushstop=true;
 		camanimation.Play("walloff");
 		achillesanimation.CrossFade("idle B", 1.0f);
 		joystick.active=true;

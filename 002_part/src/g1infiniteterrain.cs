@@ -24,8 +24,9 @@ public class g1infiniteterrain : MonoBehaviour {
 			Debug.Log("Entrance");
 			
 			
-			// On cloned segments the entering pelvis collider itself is disabled.
-			if(gameObject.name.EndsWith("(Clone)")){other.enabled=false;}
+			// On cloned segments this trigger turns itself off, so each segment spawns the next
+			// only once and the pelvis collider stays on for the triggers ahead.
+			if(gameObject.name.EndsWith("(Clone)")){GetComponent<Collider>().enabled=false;}
 
 		
 		// Integer range 0 to 43, split at 22, picks terrain1 or terrain2 evenly.

@@ -11,7 +11,7 @@ public partial class g5gameover : MonoBehaviour
 		aspeaker.clip = sromance;
 		aspeaker.Play ();
 		heroineanim.Play ();
-		camanim.Play ();
+		mycamanim.Play ();
 		victory.active = true;
 	}
 
@@ -23,6 +23,7 @@ public partial class g5gameover : MonoBehaviour
 	{
 		caudio.PlayOneShot (srevive);
 		myglow = (Transform)Instantiate (glow, hero.position, Quaternion.identity);
+		myglow.gameObject.active = true;
 		gameover.active = false;
 	}
 }

@@ -555,8 +555,8 @@ public class g7life : MonoBehaviour
 			fightbuttons.active=false;
 			wallbuttons.active=true;
 			nearwall=true;
-			moveleft=true;
-			moveright=true;
+			g4life.moveleft=true;
+			g4life.moveright=true;
 		}
 		else if(o.name.Equals("pushcollider")&&alive)
 		{
@@ -580,12 +580,12 @@ public class g7life : MonoBehaviour
 		else if(o.name.Equals("endl")&&alive)
 		{
 			Debug.Log("left");
-			moveleft=false;
+			g4life.moveleft=false;
 		}
 		else if(o.name.Equals("endr")&&alive)
 		{
 			Debug.Log("Right");
-			moveright=false;
+			g4life.moveright=false;
 		}
 		else if(o.name.Equals("g4target")&&alive)
 		{
@@ -642,8 +642,8 @@ public class g7life : MonoBehaviour
 			StatesCS.sup2=true;
 			StatesCS.sup3 =true;
 
-			attack3inner.GetComponent<Animation>().Play("buttonbeat");
-			attack3inner.GetComponent<Animation>().Play("buttonbeat");
+			attack1inner.GetComponent<Animation>().Play("buttonbeat");
+			attack2inner.GetComponent<Animation>().Play("buttonbeat");
 			attack3inner.GetComponent<Animation>().Play("buttonbeat");
 			glow1.active =true; 
 			glow2.active =true; 
@@ -773,11 +773,11 @@ public class g7life : MonoBehaviour
 		}
 		else if(o.name.Equals("endl")&&alive)
 		{
-			moveleft=true;
+			g4life.moveleft=true;
 		}
 		else if(o.name.Equals("endr")&&alive)
 		{
-			moveright=true;
+			g4life.moveright=true;
 		}
 		else if(o.name.Equals("wc1")&&alive)
 		{

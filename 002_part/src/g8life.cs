@@ -316,9 +316,9 @@ public class g8life : MonoBehaviour {
 					nearpush = false;
 		        }
 			else	if(o.name.Equals("endl")  && alive == true ) 
-		        		moveleft = true;
+		        		g4life.moveleft = true;
 		        	else if(o.name.Equals("endr")  && alive == true ) 
-		        		moveright = true;
+		        		g4life.moveright = true;
 		        		
 		        		
 		        	else if(o.name.Equals("wc1"  )&& alive == true){

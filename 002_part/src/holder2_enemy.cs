@@ -60,15 +60,10 @@ public class holder2_enemy : MonoBehaviour{
 				getArmour();
 			}
 		}
-		// A second trophy chance gated on makesides and archerer; archerer is left unchanged.
+		// Two in ten rolls add an archer; archerer then blocks further archers.
 		if(getrandom(0,10) < 2 && RStatus.makesides == true && RStatus.archerer == false){
-			if(RStatus.groundrunning == false && RStatus.armourcount < 4){
-				RStatus.trophyon=true;
-				getArmour();
-			} else if(RStatus.groundrunning == true && RStatus.armourcount < 8){
-				RStatus.trophyon=true;
-				getArmour();
-			}
+			getandcreateattacker();
+			RStatus.archerer=true;
 		}
 		create();
 	}

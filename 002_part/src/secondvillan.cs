@@ -301,9 +301,7 @@ public class secondvillan : MonoBehaviour
 		if (attacktype == 1)
 			inneranimation["attack1"].speed = .6f;
 		
-		// Rolls a second time, so the clip can differ from attacktype and from the speed set
-		// above.
-		inneranimation.CrossFade("attack" + Random.Range(1, 5));
+		inneranimation.CrossFade("attack" + attacktype);
 		
 	}
 	

@@ -28,7 +28,7 @@ public class trapcollider : MonoBehaviour {
 			
 				canimation = ((Animation) GetComponent(typeof(Animation)) );
 				
-				achillesanimation = ((Animation) GetComponent(typeof(Animation)) );
+				achillesanimation = ((Animation) Achilles.GetComponent(typeof(Animation)) );
 				
 				caudio.volume = 1 ;
 				
