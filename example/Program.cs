@@ -47,7 +47,7 @@ static class Program
 		}
 	}
 
-	static GameObject Holder<T>(string name, GameObject[] lanes, out T script) where T : MonoBehaviour
+	static GameObject Holder<T>(string name, out T script) where T : MonoBehaviour
 	{
 		GameObject h = Obj(name);
 		GameObject killer = Obj("passed", h.transform, 0, 0, 1.5f);
@@ -107,7 +107,7 @@ static class Program
 		Rmakeobstacles maker = Obj("obstaclemaker", p.transform).AddComponent<Rmakeobstacles>();
 		Transform rock = Prefab("obRock"), lion = Prefab("enemyLion", "rDie"), soldier = Prefab("enemySoldier", "rDie");
 		holder1 h1; holder2_runner h2;
-		GameObject holderA = Holder("holder1", null, out h1), holderB = Holder("holder2_runner", null, out h2);
+		GameObject holderA = Holder("holder1", out h1), holderB = Holder("holder2_runner", out h2);
 		h1.ne = new[] { rock, rock, rock, rock, rock };
 		h2.e = new[] { lion, soldier, lion, soldier, lion, null, null, null };
 		Transform[] armours = new Transform[8];

@@ -5,7 +5,7 @@ using Xunit;
 
 public class GoalsTests : GameTest
 {
-	/// <summary>Wires every unset public object field as a scene would: an object named after the field (with an Animation).</summary>
+	/// <summary>Wires each unset public object field as a scene would: an object named after the field, with an Animation.</summary>
 	static T W<T>(T s) where T : Component
 	{
 		foreach (var f in typeof(T).GetFields())
@@ -21,6 +21,14 @@ public class GoalsTests : GameTest
 		return s;
 	}
 
+	/// <summary>A script on an object with a trigger box.</summary>
+	static T Mk<T>(string name, float size = 1, float x = 0, float z = 0) where T : Component
+	{
+		T c = Make<T>(name, null, x, 0, z);
+		Box(c.gameObject, size);
+		return c;
+	}
+
 	static GameObject Hero(float x = 0, float z = 0, params string[] clips)
 	{
 		GameObject h = Obj("Achilles", null, x, 0, z);
@@ -29,40 +37,35 @@ public class GoalsTests : GameTest
 		return h;
 	}
 
-	static void Off(params UnityEngine.Object[] xs) { foreach (var x in xs) (x as GameObject ?? ((Component)x).gameObject).SetActive(false); }
+	static GameObject G(UnityEngine.Object x) { return x as GameObject ?? ((Component)x).gameObject; }
+	static void Off(params UnityEngine.Object[] xs) { foreach (var x in xs) G(x).SetActive(false); }
+	static bool On(UnityEngine.Object x) { return G(x).activeInHierarchy; }
+	static void C(Component c, params string[] clips) { Clips(c.gameObject, clips); }
+	static bool Plays(Component c, string clip) { return c.GetComponent<Animation>().IsPlaying(clip); }
 	static void Hit(GameObject sword) { sword.SetActive(true); Frames(1); sword.SetActive(false); Frames(1); }
 	static void Until(Func<bool> c) { for (int i = 0; i < 3000 && !c(); i++) Engine.Step(); Assert.True(c()); }
-	static bool On(Component c) { return c.gameObject.activeInHierarchy; }
-	static bool Plays(Component c, string clip) { return c.GetComponent<Animation>().IsPlaying(clip); }
 
 	[Fact]
 	public void Level1GoalRaisesCompletedWalksInThenVictory()
 	{
-		var t = Make<game1target>("target");
-		Box(t.gameObject, 2);
+		var t = Mk<game1target>("target", 2);
 		t.achilles = Hero(0, 0, "walk").transform;
-		W(t);
-		Clips(t.door.gameObject, "game1door");
+		C(W(t).door, "game1door");
 		Off(t.goscreen, t.victory, t.killer);
 		Frames(1);
-		Assert.Equal(1, mapclicks.ltl);
-		Assert.Equal(1, PlayerPrefs.GetInt("completed"));
-		Assert.False(On(t.achilles));
-		Assert.Equal(t.inner, t.myachilles.parent);
-		Assert.True(Plays(t.myachilles, "walk") && Plays(t.door, "game1door"));
+		Assert.True(mapclicks.ltl == 1 && PlayerPrefs.GetInt("completed") == 1 && !On(t.achilles));
+		Assert.True(t.myachilles.parent == t.inner && Plays(t.myachilles, "walk") && Plays(t.door, "game1door"));
 		Seconds(2.4f);
 		Assert.False(On(t.goscreen));
 		Seconds(0.2f);
-		Assert.True(On(t.goscreen) && On(t.victory) && t.killer.activeSelf);
-		Assert.False(On(t.fallen) || On(t.gamestuffs) || On(t.joystick) || t.gamebuttons.activeSelf);
-		Assert.Equal("VICTORY", t.status.text);
+		Assert.True(On(t.goscreen) && On(t.victory) && On(t.killer) && t.status.text == "VICTORY");
+		Assert.False(On(t.fallen) || On(t.gamestuffs) || On(t.joystick) || On(t.gamebuttons));
 		Seconds(1.1f);
-		Assert.False(t.killer.activeSelf);
+		Assert.False(On(t.killer));
 		t.restart();
 		Assert.Equal(1, mapclicks.ltl);
 		t.next();
-		Assert.Equal(2, mapclicks.ltl);
-		Assert.Equal("0loading", Application.loadedLevelName);
+		Assert.True(mapclicks.ltl == 2 && Application.loadedLevelName == "0loading");
 		t.home();
 		Assert.Equal("0map", Application.loadedLevelName);
 		NoErrors();
@@ -72,21 +75,16 @@ public class GoalsTests : GameTest
 	public void Level2GoalNeverLowersCompletedAndShowsVictoryAfterFiveSeconds()
 	{
 		PlayerPrefs.SetInt("completed", 5);
-		var t = Make<game2target>("target");
-		Box(t.gameObject, 2);
+		var t = Mk<game2target>("target", 2);
 		t.achilles = Hero(0, 0, "walk", "idle B").transform;
-		W(t);
-		Clips(t.targetentity.gameObject, "interact0", "interact1");
+		C(W(t).targetentity, "interact0", "interact1");
 		Off(t.goscreen, t.victory);
 		Frames(1);
-		Assert.Equal(2, mapclicks.ltl);
-		Assert.Equal(5, PlayerPrefs.GetInt("completed"));
-		Assert.False(PlayerPrefs.HasKey("prophecy"));
+		Assert.True(mapclicks.ltl == 2 && PlayerPrefs.GetInt("completed") == 5 && !PlayerPrefs.HasKey("prophecy"));
 		Assert.True(Plays(t.myachilles, "walk") && Plays(t.targetentity, "interact0"));
 		Assert.False(On(t.achilles) || On(t.joystick) || On(t.map));
 		Seconds(3.1f);
-		Assert.True(Plays(t.myachilles, "idle B"));
-		Assert.False(On(t.goscreen));
+		Assert.True(Plays(t.myachilles, "idle B") && !On(t.goscreen));
 		Seconds(2);
 		Assert.True(On(t.goscreen) && On(t.victory));
 		t.rateus();
@@ -96,40 +94,36 @@ public class GoalsTests : GameTest
 		t.restart();
 		Assert.Equal(2, mapclicks.ltl);
 		t.prophasy();
-		Assert.True(mapclicks.prophasy);
-		Assert.Equal("0map", Application.loadedLevelName);
+		Assert.True(mapclicks.prophasy && Application.loadedLevelName == "0map");
 		NoErrors();
 	}
 
 	[Fact]
 	public void Level5DummiesKeepCompanyAndRevive()
 	{
-		var g = Make<g5gameover>("g5");
-		Box(g.gameObject, 2);
+		var g = Mk<g5gameover>("g5", 2);
 		g.gameObject.AddComponent<AudioSource>();
 		g.glow = Prefab("glow").transform;
-		W(g).camanim = null; // the scene wires the camera; Start caches its Animation as mycamanim
-		Clips(g.hero.gameObject, "standblinktouch");
-		Clips(g.heroine.gameObject, "sit");
-		Clips(g.mycam.gameObject, "g5cam");
+		W(g).camanim = null; // the scene wires the cameras; Start caches the Animation as mycamanim
+		C(g.hero, "standblinktouch");
+		C(g.heroine, "sit");
+		C(g.mycam, "g5cam");
 		g.speaker.gameObject.AddComponent<AudioSource>();
 		Off(g.victory);
 		g.hero.position = new Vector3(3, 0, 0);
 		Frames(1);
-		Assert.Equal(5, mapclicks.ltl);
-		Assert.Equal(2f, g.heroanim["standblinktouch"].speed);
+		Assert.True(mapclicks.ltl == 5 && g.heroanim["standblinktouch"].speed == 2);
 		Box(Obj("heroedummy"));
 		Frames(1);
-		Assert.True(g.aspeaker.isPlaying && g.aspeaker.clip == g.sromance);
-		Assert.True(Plays(g.heroine, "sit") && Plays(g.mycam, "g5cam") && g.victory.activeSelf);
+		Assert.True(g.aspeaker.isPlaying && g.aspeaker.clip == g.sromance && On(g.victory));
+		Assert.True(Plays(g.heroine, "sit") && Plays(g.mycam, "g5cam"));
 		Box(Obj("targeteddummy"));
 		Frames(1);
-		Assert.True(On(g.myglow) && g.myglow.position == g.hero.position);
-		Assert.False(g.gameover.activeSelf);
+		Assert.True(On(g.myglow) && g.myglow.position == g.hero.position && !On(g.gameover));
 		g.switchsword();
-		Assert.True(g.swordinhand && g.handsword.activeSelf && !g.backsword.activeSelf);
+		Assert.True(g.swordinhand && On(g.handsword) && !On(g.backsword));
 		g.switchsword();
-		Assert.True(!g.swordinhand && !g.handsword.activeSelf && g.backsword.activeSelf);
+		Assert.True(!g.swordinhand && !On(g.handsword) && On(g.backsword));
 		g4life.life = 100;
 		g.updatelife();
 		Assert.Equal(0.25f, g.lifebar.fillAmount);
@@ -140,18 +134,15 @@ public class GoalsTests : GameTest
 	public void Level6PrincessFollowsStopsAtTheHeroAndShowsOff()
 	{
 		var hero = Hero(0, 10);
-		var p = Make<g6princess>("Princess");
-		Box(p.gameObject);
+		var p = Mk<g6princess>("Princess");
 		p.achilles = p.hero = hero.transform;
 		p.princess = p.transform;
 		W(p);
-		Clips(p.gameObject, "stand", "run:loop", "attack 4");
+		C(p, "stand", "run:loop", "attack 4");
 		Off(p.mycamaxis, p.trail, p.princesskiller);
 		Seconds(4);
-		Assert.Equal(6, mapclicks.ltl);
-		Assert.False(p.follow);
+		Assert.True(mapclicks.ltl == 6 && !p.follow && Plays(p, "stand"));
 		Assert.InRange(p.transform.position.z, 8.9f, 9.2f);
-		Assert.True(Plays(p, "stand"));
 		hero.transform.position = new Vector3(0, 0, 20);
 		Seconds(0.4f);
 		Assert.False(p.follow);
@@ -159,18 +150,14 @@ public class GoalsTests : GameTest
 		Assert.True(p.follow && Plays(p, "run"));
 		Box(Obj("dymmyforprincess", null, 0, 0, p.transform.position.z));
 		Frames(1);
-		Assert.Equal(0.5f, Time.timeScale);
-		Assert.Equal(218, p.transform.position.z);
-		Assert.Equal(210, hero.transform.position.z);
-		Assert.True(Plays(p, "attack 4") && p.mycamaxis.activeSelf && !p.cam.activeSelf && !p.joystick.activeSelf);
-		Assert.False(hero.GetComponent<Collider>().enabled);
+		Assert.True(Time.timeScale == 0.5f && p.transform.position.z == 218 && hero.transform.position.z == 210);
+		Assert.True(Plays(p, "attack 4") && On(p.mycamaxis) && !On(p.cam) && !On(p.joystick) && !hero.GetComponent<Collider>().enabled);
 		Seconds(3.7f);
-		Assert.True(p.trail.activeSelf && p.princesskiller.activeSelf);
+		Assert.True(On(p.trail) && On(p.princesskiller));
 		Seconds(6.4f);
-		Assert.Equal(1f, Time.timeScale);
-		Assert.True(p.cam.activeSelf && hero.GetComponent<Collider>().enabled && p.joystick.activeSelf);
+		Assert.True(Time.timeScale == 1 && On(p.cam) && On(p.joystick) && hero.GetComponent<Collider>().enabled);
 		Seconds(1);
-		Assert.False(p.trail.activeSelf);
+		Assert.False(On(p.trail));
 		NoErrors();
 	}
 
@@ -178,11 +165,9 @@ public class GoalsTests : GameTest
 	public void Level6HeroAloneGetsThePromptBothAboardSailToVictory()
 	{
 		var ship = Obj("ship");
-		var t = Make<g6target>("target", ship.transform);
-		Box(t.gameObject, 4);
-		t.ship = ship.transform;
-		W(t);
-		Clips(t.message.gameObject, "targetmessage");
+		var t = Mk<g6target>("target", 4);
+		t.transform.parent = t.ship = ship.transform;
+		C(W(t).message, "targetmessage");
 		Off(t.goscreen, t.victory, t.mycam, t.splash);
 		Frames(1);
 		Assert.Equal("Come back with Princess !", t.message.text);
@@ -194,13 +179,13 @@ public class GoalsTests : GameTest
 		var princess = Obj("Princess");
 		Box(princess, 1, false);
 		Frames(1);
-		Assert.Equal(6, PlayerPrefs.GetInt("completed"));
-		Assert.True(t.shipmove && t.mycam.activeSelf && !t.cam.activeSelf && princess.transform.parent == ship.transform);
+		Assert.True(PlayerPrefs.GetInt("completed") == 6 && t.shipmove && On(t.mycam) && !On(t.cam));
+		Assert.True(princess.transform.parent == ship.transform);
 		Seconds(9.8f);
-		Assert.False(t.goscreen.activeSelf);
+		Assert.False(On(t.goscreen));
 		Assert.InRange(hero.transform.position.z, 9.7f, 10f);
 		Seconds(0.3f);
-		Assert.True(t.goscreen.activeSelf && t.victory.activeSelf);
+		Assert.True(On(t.goscreen) && On(t.victory));
 		NoErrors();
 	}
 
@@ -210,21 +195,19 @@ public class GoalsTests : GameTest
 		var c = W(Make<g7cutscene>("cut"));
 		Clips(c.cam1, "g7cam1");
 		Clips(c.villan, "attack3");
-		Clips(c.screenanim.gameObject, "screenon");
+		C(c.screenanim, "screenon");
 		Off(c.cam1, c.cam2, c.cam3, c.princepos);
 		Time.timeScale = 0.3f;
 		Touch(0, 0, TouchPhase.Ended);
-		Assert.True(Time.timeScale == 1 && mapclicks.ltl == 7 && c.gameObject.activeSelf);
+		Assert.True(Time.timeScale == 1 && mapclicks.ltl == 7 && On(c));
 		Seconds(3.6f);
-		Assert.True(c.cam1.activeSelf && Plays(c.cam1anim, "g7cam1"));
+		Assert.True(On(c.cam1) && Plays(c.cam1anim, "g7cam1"));
 		Seconds(3);
-		Assert.True(c.cam2.activeSelf && !c.cam1.activeSelf && Plays(c.villananim, "attack3"));
-		Assert.Equal(0.5f, Time.timeScale);
+		Assert.True(On(c.cam2) && !On(c.cam1) && Plays(c.villananim, "attack3") && Time.timeScale == 0.5f);
 		Seconds(4);
-		Assert.True(c.cam3.activeSelf && !c.cam2.activeSelf);
+		Assert.True(On(c.cam3) && !On(c.cam2));
 		Touch(0, 0, TouchPhase.Ended);
-		Assert.True(Time.timeScale == 1 && !c.gameObject.activeSelf && c.princepos.activeSelf);
-		Assert.True(Plays(c.screenanim, "screenon"));
+		Assert.True(Time.timeScale == 1 && !On(c) && On(c.princepos) && Plays(c.screenanim, "screenon"));
 		Frames(1);
 		Assert.True(c.passengers == null);
 		NoErrors();
@@ -236,27 +219,22 @@ public class GoalsTests : GameTest
 		var princess = Obj("Princess");
 		Box(princess, 1, false);
 		Clips(princess, "hit 1", "death");
-		var a = Make<g7cutscene2>("arrow");
-		Box(a.gameObject);
+		var a = Mk<g7cutscene2>("arrow");
 		a.gameObject.AddComponent<AudioSource>();
 		a.princess = princess;
 		a.princesschest = Obj("chest", princess.transform, 0, 1, 0);
 		a.blood = Prefab("blood").transform;
-		W(a);
-		Off(a.cam, a.princepos);
+		Off(W(a).cam, a.princepos);
 		Frames(1);
-		Assert.Equal(0.1f, Time.timeScale);
-		Assert.False(princess.GetComponent<Collider>().enabled);
-		Assert.True(Plays(princess.transform, "hit 1"));
+		Assert.True(Time.timeScale == 0.1f && !princess.GetComponent<Collider>().enabled && Plays(princess.transform, "hit 1"));
 		Seconds(8.2f);
-		Assert.True(a.trail.activeSelf);
+		Assert.True(On(a.trail));
 		Seconds(0.2f);
-		Assert.False(a.trail.activeSelf);
-		Assert.True(a.transform.parent == a.princesschest.transform && a.cam.activeSelf);
+		Assert.True(!On(a.trail) && On(a.cam) && a.transform.parent == a.princesschest.transform);
 		Assert.True(On(a.myblood) && a.myblood.parent == a.princesschest.transform);
 		Assert.Equal(90, a.myblood.eulerAngles.z, 2);
 		Seconds(7.6f);
-		Assert.True(a.princepos.activeSelf && a.passengers == null);
+		Assert.True(On(a.princepos) && a.passengers == null);
 		NoErrors();
 	}
 
@@ -266,28 +244,23 @@ public class GoalsTests : GameTest
 		var c = Make<g7cutscene3>("cut3");
 		c.ship = Obj("ship");
 		var r = c.ship.AddComponent<Renderer>();
-		W(c);
-		Clips(c.heroanim.gameObject, "cry", "mourn");
+		C(W(c).heroanim, "cry", "mourn");
 		Off(c.achilles, c.joystick, c.fire1, c.fire2, c.fire3);
 		Frames(1);
-		Assert.Equal(0.6f, Time.timeScale);
-		Assert.True(c.heroanim.IsPlaying("cry"));
+		Assert.True(Time.timeScale == 0.6f && c.heroanim.IsPlaying("cry"));
 		Seconds(1.9f);
-		Assert.True(c.heroanim.IsPlaying("mourn"));
-		Assert.Equal(0.5f, c.heroanim["mourn"].speed);
+		Assert.True(c.heroanim.IsPlaying("mourn") && c.heroanim["mourn"].speed == 0.5f);
 		Seconds(8);
-		Assert.True(c.fire3.activeSelf && r.material == c.tex1 && !c.achilles.activeSelf);
+		Assert.True(On(c.fire3) && r.material == c.tex1 && !On(c.achilles));
 		Seconds(3);
-		Assert.True(c.achilles.activeSelf && c.joystick.activeSelf && r.material == c.tex2 && c == null);
-		Assert.Equal(1f, Time.timeScale);
+		Assert.True(On(c.achilles) && On(c.joystick) && r.material == c.tex2 && c == null && Time.timeScale == 1);
 		NoErrors();
 	}
 
 	[Fact]
 	public void Level7RamWalksBackwardsThenStands()
 	{
-		var r = Make<g7ramend>("ram");
-		var a = Clips(r.gameObject, "walk:3", "ready:loop");
+		var a = Clips(Make<g7ramend>("ram").gameObject, "walk:3", "ready:loop");
 		Seconds(1);
 		Assert.True(a.IsPlaying("walk"));
 		Assert.InRange(a["walk"].time, 1.5f, 1.7f);
@@ -299,71 +272,62 @@ public class GoalsTests : GameTest
 	[Fact]
 	public void Level8And9FinishesRaiseCompleted()
 	{
-		var g = Make<groundvillan>("groundvillan");
-		Box(g.gameObject);
+		var g = Mk<groundvillan>("groundvillan");
 		g.soul = Prefab("soul").transform;
-		W(g);
+		C(W(g).villananim, "rDie");
 		Off(g.goscreen, g.victory);
-		Clips(g.villananim.gameObject, "rDie");
 		var sword = Obj("sword");
 		Box(sword);
 		Frames(1);
 		var soul = g.mylife;
-		Assert.Equal(8, PlayerPrefs.GetInt("completed"));
-		Assert.Equal(0.5f, Time.timeScale);
-		Assert.True(Plays(g.villananim, "rDie") && On(soul) && !g.joystick.activeSelf);
+		Assert.True(PlayerPrefs.GetInt("completed") == 8 && Time.timeScale == 0.5f);
+		Assert.True(Plays(g.villananim, "rDie") && On(soul) && !On(g.joystick));
 		Hit(sword);
 		Assert.True(g.mylife == soul);
 		Seconds(5.8f);
-		Assert.False(g.victory.activeSelf);
+		Assert.False(On(g.victory));
 		Seconds(0.3f);
-		Assert.True(g.goscreen.activeSelf && g.victory.activeSelf && Time.timeScale == 1);
+		Assert.True(On(g.goscreen) && On(g.victory) && Time.timeScale == 1);
 		Seconds(1);
 		Assert.True(soul == null);
-		var t = Make<g9target>("g9target", null, 20);
-		Box(t.gameObject);
-		W(t);
+		var t = Mk<g9target>("g9target", 1, 20);
+		C(W(t).heroanim, "stand:loop");
 		Off(t.goscreen, t.victory, t.bliss);
-		Clips(t.heroanim.gameObject, "stand:loop");
 		Hero(20);
 		Frames(1);
-		Assert.True(mapclicks.ltl == 9 && StatesCS.arrowshieldedon);
-		Assert.Equal(9, PlayerPrefs.GetInt("completed"));
-		Assert.True(t.bliss.activeSelf && !t.joystick.activeSelf && t.heroanim.IsPlaying("stand"));
+		Assert.True(mapclicks.ltl == 9 && StatesCS.arrowshieldedon && PlayerPrefs.GetInt("completed") == 9);
+		Assert.True(On(t.bliss) && !On(t.joystick) && t.heroanim.IsPlaying("stand"));
 		Seconds(2.1f);
-		Assert.True(t.goscreen.activeSelf && t.victory.activeSelf);
+		Assert.True(On(t.goscreen) && On(t.victory));
 		NoErrors();
 	}
 
 	static readonly string[] bossclips = { "run00:loop", "idle03:loop", "shield1", "shield2", "shield3", "shield4", "attack1", "attack2", "attack3", "attack4", "attacksa1", "kneel", "walk01" };
+
+	static GameObject Sword() { var s = Obj("sword"); Box(s); s.SetActive(false); return s; }
 
 	[Fact]
 	public void BossBlocksUntilKneelingTakes10Or30AndFleesBelow750()
 	{
 		StatesCS.alive = true;
 		var hero = Hero(0, 4);
-		var v = Make<villan>("villan");
-		Box(v.gameObject);
+		var v = Mk<villan>("villan");
 		v.gameObject.AddComponent<AudioSource>();
 		Clips(v.gameObject, "fleing");
 		v.achilles = hero.transform;
 		v.samplehf = Prefab("hf");
 		v.secondtarget = Obj("secondtarget1", null, 0, 0, -10).transform;
 		Box(v.secondtarget.gameObject);
-		W(v);
-		Clips(v.inneranimation.gameObject, bossclips);
+		C(W(v).inneranimation, bossclips);
 		Off(v.nextvillan);
-		var sword = Obj("sword");
-		Box(sword);
-		sword.SetActive(false);
+		var sword = Sword();
 		Seconds(3.5f);
-		Assert.True(v.heroin && !v.go && v.gamebuttons.activeSelf);
+		Assert.True(v.heroin && !v.go && On(v.gamebuttons));
 		sword.transform.position = v.transform.position;
 		Hit(sword);
-		Assert.Equal(1000, villan.life);
-		Assert.True(v.shielding && v.spark1.parent == v.transform);
+		Assert.True(villan.life == 1000 && v.shielding && v.spark1.parent == v.transform);
 		Until(() => v.vulnerable);
-		Assert.True(v.hellfire.name == "hf(Clone)" && v.hellfire.activeSelf && v.aim.transform.position == hero.transform.position);
+		Assert.True(v.hellfire.name == "hf(Clone)" && On(v.hellfire) && v.aim.transform.position == hero.transform.position);
 		attack.attacktype = 1;
 		Hit(sword);
 		Assert.Equal(990, villan.life);
@@ -374,10 +338,9 @@ public class GoalsTests : GameTest
 		for (int i = 0; i < 7; i++) Hit(sword);
 		Assert.False(v.fleing);
 		Hit(sword);
-		Assert.True(v.fleing && v.second && v.go && !v.fighting && !v.gamebuttons.activeSelf);
+		Assert.True(v.fleing && v.second && v.go && !v.fighting && !On(v.gamebuttons));
 		Seconds(20);
-		Assert.True(!v.gameObject.activeSelf && v.nextvillan.activeSelf && v.cam.gameObject.activeSelf && v.gamebuttons.activeSelf);
-		Assert.Equal(1f, Time.timeScale);
+		Assert.True(!On(v) && On(v.nextvillan) && On(v.cam) && On(v.gamebuttons) && Time.timeScale == 1);
 		NoErrors();
 	}
 
@@ -388,30 +351,23 @@ public class GoalsTests : GameTest
 		UnityEngine.Random.InitState(3);
 		var hero = Hero(0, 6);
 		Box(hero, 5, false);
-		var knight = Obj("RoyalKnight", Obj("Bip001", hero.transform).transform);
-		knight.AddComponent<Collider>();
+		var knight = Obj("RoyalKnight", Obj("Bip001", hero.transform).transform).AddComponent<Collider>();
 		var sal = Make<salvation>("salvation");
 		sal.gameObject.SetActive(false);
-		W(sal);
-		Clips(sal.achilles.gameObject, "attack 3", "ready");
-		Clips(sal.ares.gameObject, "hit", "kneel");
+		C(W(sal).achilles, "attack 3", "ready");
+		C(sal.ares, "hit", "kneel");
 		Off(sal.gameover, sal.victory);
-		var s = Make<secondvillan>("boss");
-		Box(s.gameObject);
+		var s = Mk<secondvillan>("boss");
 		s.gameObject.AddComponent<AudioSource>();
 		s.achilles = hero.transform;
 		s.salvation = sal.gameObject;
-		W(s);
-		Clips(s.inneranimation.gameObject, bossclips);
-		var sword = Obj("sword");
-		Box(sword);
-		sword.SetActive(false);
+		C(W(s).inneranimation, bossclips);
+		var sword = Sword();
 		Frames(1);
-		Assert.True(Time.timeScale == 0.3f && villan.life == 750);
+		Assert.True(Time.timeScale == 0.3f && villan.life == 750 && On(s.introcam) && !On(s.cam));
 		Assert.Equal(0.75f, s.lifebar.fillAmount, 4);
-		Assert.True(s.introcam.activeSelf && !s.cam.activeSelf);
 		Seconds(10.1f);
-		Assert.True(s.cam.activeSelf && !s.introcam.activeSelf && Time.timeScale == 1);
+		Assert.True(On(s.cam) && !On(s.introcam) && Time.timeScale == 1);
 		Seconds(4.5f);
 		Assert.True(s.inrange && s.heroin && !s.go);
 		sword.transform.position = s.transform.position;
@@ -426,35 +382,31 @@ public class GoalsTests : GameTest
 		for (int i = 0; i < 24; i++) Hit(sword);
 		Assert.False(s.dead);
 		Hit(sword);
-		Assert.True(s.dead && Time.timeScale == 0.5f && !knight.GetComponent<Collider>().enabled);
-		Assert.Equal(10, PlayerPrefs.GetInt("completed"));
+		Assert.True(s.dead && Time.timeScale == 0.5f && !knight.enabled && PlayerPrefs.GetInt("completed") == 10);
 		Seconds(2.1f);
-		Assert.True(!hero.activeSelf && sal.gameObject.activeSelf && !s.gameObject.activeSelf && !sal.gamebuttons.activeSelf);
+		Assert.True(!On(hero) && On(sal) && !On(s) && !On(sal.gamebuttons));
 		Seconds(12.5f);
-		Assert.True(sal.gameover.activeSelf && sal.victory.activeSelf && Time.timeScale == 1);
+		Assert.True(On(sal.gameover) && On(sal.victory) && Time.timeScale == 1);
 		NoErrors();
 	}
 
 	[Fact]
 	public void DragonCirclesPassesWithFireAndLandsOnPelvisContact()
 	{
-		var d = Make<dragon>("dragon", null, 0, 0, 50);
-		Box(d.gameObject);
+		var d = Mk<dragon>("dragon", 1, 0, 50);
 		var hero = Obj("Achilles", null, 10, 0, 0);
 		d.achilles = hero;
-		W(d);
-		Clips(d.inneranim.gameObject, "fly breath fire", "fly:loop", "rise");
-		Clips(d.outeranim.gameObject, "dragonpass1", "dragonpass2", "dragondescends:2", "dragontostart");
+		C(W(d).inneranim, "fly breath fire", "fly:loop", "rise");
+		C(d.outeranim, "dragonpass1", "dragonpass2", "dragondescends:2", "dragontostart");
 		d.inner.transform.position = new Vector3(20, 5, 0);
 		Frames(1);
-		Assert.True(d.normaljy.activeSelf && !d.dragonjy.activeSelf && d.speakersource.clip == d.normalmusic);
+		Assert.True(On(d.normaljy) && !On(d.dragonjy) && d.speakersource.clip == d.normalmusic);
 		StatesCS.dragonflying = d.heroin = d.dragonboundary = d.dragonalert = true;
 		d.followachilles();
 		d.startattack();
 		Frames(1);
 		Assert.Equal(359.7f, d.rotator.transform.eulerAngles.y, 2);
-		Assert.Equal(-30, d.outer.transform.localPosition.z);
-		Assert.Equal(hero.transform.position, d.rotator.transform.position);
+		Assert.True(d.outer.transform.localPosition.z == -30 && d.rotator.transform.position == hero.transform.position);
 		Assert.Equal(new Vector3(0, 90, 0), hero.transform.eulerAngles);
 		Seconds(6);
 		Assert.True(Plays(d.inneranim, "fly breath fire") && Plays(d.outeranim, "dragonpass1"));
@@ -475,23 +427,20 @@ public class GoalsTests : GameTest
 	{
 		DragonFight.grounded = true;
 		var hero = Hero(0, 10);
-		var g = Make<grounddragon>("grounddragon");
-		Box(g.gameObject);
+		var g = Mk<grounddragon>("grounddragon");
 		g.dragon = g.gameObject;
 		g.achilles = hero.transform;
 		g.compass = Obj("compass", g.transform).transform;
 		g.samplehf = Prefab("hf");
 		g.aimsample = Prefab("aim");
-		W(g);
-		Clips(g.dragonanim.gameObject, "walk:loop", "idle:loop", "breath fire", "rise");
-		Clips(g.infernoanim.gameObject, "inferno20s:20");
+		C(W(g).dragonanim, "walk:loop", "idle:loop", "breath fire", "rise");
+		C(g.infernoanim, "inferno20s:20");
 		Off(g.inferno);
 		Frames(1);
-		Assert.True(g.inferno.activeSelf && Plays(g.infernoanim, "inferno20s"));
+		Assert.True(On(g.inferno) && Plays(g.infernoanim, "inferno20s"));
 		Seconds(5);
-		Assert.Equal(0, g.go);
+		Assert.True(g.go == 0 && Plays(g.dragonanim, "breath fire") && g.deadzonerenderer.material == g.hotmat);
 		Assert.InRange(g.transform.position.z, 8.9f, 9.1f);
-		Assert.True(Plays(g.dragonanim, "breath fire") && g.deadzonerenderer.material == g.hotmat);
 		hero.transform.position = new Vector3(0.9f, 0, 10);
 		Seconds(1.6f);
 		Assert.InRange(g.transform.eulerAngles.y, 20, 23);
@@ -501,12 +450,12 @@ public class GoalsTests : GameTest
 		Assert.True(Plays(g.dragonanim, "breath fire"));
 		Until(() => g.hellfire.name == "hf(Clone)");
 		var h1 = g.hellfire;
-		Assert.True(h1.activeSelf && g.aim.name == "aim(Clone)" && h1.transform.position.y == 4 && g.aim.transform.position == hero.transform.position);
-		Assert.True(Plays(g.dragonanim, "rise"));
+		Assert.True(On(h1) && h1.transform.position.y == 4 && Plays(g.dragonanim, "rise"));
+		Assert.True(g.aim.name == "aim(Clone)" && g.aim.transform.position == hero.transform.position);
 		Seconds(19.9f);
 		Assert.True(g.hellfire == h1);
 		Seconds(0.2f);
-		Assert.True(g.hellfire != h1 && h1 && g.hellfire.activeSelf);
+		Assert.True(g.hellfire != h1 && h1 && On(g.hellfire));
 		NoErrors();
 	}
 
@@ -518,48 +467,45 @@ public class GoalsTests : GameTest
 		c.cracksample = Prefab("crack");
 		c.aimsample = Prefab("aim");
 		W(c).achilles.transform.position = Vector3.one;
-		Clips(c.cam.gameObject, "g10cut1");
-		Clips(c.walkingdudeanim.gameObject, "drawskyte", "idle", "attacksa1", "idle03");
+		C(c.cam, "g10cut1");
+		C(c.walkingdudeanim, "drawskyte", "idle", "attacksa1", "idle03");
 		Off(c.cam1, c.cam11, c.cam2, c.cut2, c.villan);
 		Frames(1);
 		Assert.True(Time.timeScale == 0.5f && Plays(c.cam, "g10cut1"));
 		Seconds(4.5f);
-		Assert.True(c.cam1.gameObject.activeSelf && !c.cam.gameObject.activeSelf);
+		Assert.True(On(c.cam1) && !On(c.cam));
 		Seconds(4.4f);
-		Assert.True(c.cam11.gameObject.activeSelf && !c.cam1.gameObject.activeSelf);
+		Assert.True(On(c.cam11) && !On(c.cam1));
 		Seconds(3.5f);
-		Assert.True(c.cut2.activeSelf && !c.sittingdude.activeSelf);
+		Assert.True(On(c.cut2) && !On(c.sittingdude));
 		Seconds(13);
-		Assert.True(c.hellfire.activeSelf && c.crack.name == "crack(Clone)" && c.aim.activeSelf && c.aim.transform.position == c.achilles.transform.position);
+		Assert.True(On(c.hellfire) && c.crack.name == "crack(Clone)" && On(c.aim) && c.aim.transform.position == Vector3.one);
 		Seconds(2);
-		Assert.True(c.cam2.activeSelf && !c.cam3.activeSelf);
+		Assert.True(On(c.cam2) && !On(c.cam3));
 		Seconds(6.5f);
-		Assert.True(c.villan.activeSelf && !c.gameObject.activeSelf && !c.cut2.activeSelf);
+		Assert.True(On(c.villan) && !On(c) && !On(c.cut2));
 		NoErrors();
 	}
 
 	[Fact]
 	public void TrapdoorHoldsTheDoorUpForItsDelay()
 	{
-		var d = Make<trapdoor>("door20");
-		Box(d.gameObject);
+		var d = Mk<trapdoor>("door20");
 		d.hero = Hero(0, 0, "push", "idle B").transform;
-		W(d);
-		Clips(d.doorobject.gameObject, "doorslideup", "doorslidedown");
-		Clips(d.bar.gameObject, "door20s:20");
+		C(W(d).doorobject, "doorslideup", "doorslidedown");
+		C(d.bar, "door20s:20");
 		Off(d.cam3, d.bigbar);
 		Frames(1);
-		Assert.Equal(20, d.delay);
+		Assert.True(d.delay == 20 && d.on && StatesCS.action && !d.doorcollider.enabled && Plays(d.doorobject, "doorslideup"));
+		Assert.True(Plays(d.hero, "push") && On(d.cam3) && !On(d.joystick));
 		Assert.Equal(90, d.hero.eulerAngles.y, 2);
-		Assert.True(d.on && StatesCS.action && !d.doorcollider.enabled && Plays(d.doorobject, "doorslideup"));
-		Assert.True(d.hero.GetComponent<Animation>().IsPlaying("push") && d.cam3.activeSelf && !d.joystick.gameObject.activeSelf);
 		d.hero.position = new Vector3(5, 0, 0);
 		Seconds(2.1f);
-		Assert.True(!StatesCS.action && d.cam.activeSelf && d.bigbar.activeSelf && Plays(d.bar, "door20s"));
+		Assert.True(!StatesCS.action && On(d.cam) && On(d.bigbar) && Plays(d.bar, "door20s"));
 		Seconds(19.8f);
-		Assert.True(d.on && d.bigbar.activeSelf);
+		Assert.True(d.on && On(d.bigbar));
 		Seconds(0.2f);
-		Assert.True(!d.on && d.doorcollider.enabled && !d.bigbar.activeSelf && Plays(d.doorobject, "doorslidedown"));
+		Assert.True(!d.on && d.doorcollider.enabled && !On(d.bigbar) && Plays(d.doorobject, "doorslidedown"));
 		NoErrors();
 	}
 
@@ -578,7 +524,6 @@ public class GoalsTests : GameTest
 		Seconds(0.3f);
 		Assert.Equal(90, h.transform.localEulerAngles.z, 2);
 		Assert.Equal(270, r.transform.localEulerAngles.z, 2);
-		h.closed = false;
 		h.closed = true;
 		Seconds(0.55f);
 		Assert.Equal(0, h.transform.localEulerAngles.z, 2);
