@@ -74,7 +74,7 @@ static class Program
 
 	static void Main()
 	{
-		UnityEngine.Random.InitState(9);
+		UnityEngine.Random.InitState(1);
 		PlayerPrefs.SetInt("tutorial", 2);   // a returning player: the tutorial is done
 
 		// The runner: the player container moves forward and sideways; the hero rides in it.
@@ -131,7 +131,7 @@ static class Program
 		collision.blood = Prefab("blood");
 		Props(collision);
 
-		// Frames: a tap at home, then swipes now and then, until the hero dies or 40 s pass.
+		// Frames: a tap at home, then a swipe each second (mostly down to attack, now and then sideways), until the hero dies or 40 s pass.
 		const float frame = 1f / 30;
 		string lastAnim = "";
 		float lastSpeed = -1, lastX = 0;
@@ -144,9 +144,9 @@ static class Program
 			Vector2 from = new Vector2(500, 500);
 			Vector2 to = second % 8 == 2 ? new Vector2(800, 500) : second % 8 == 6 ? new Vector2(200, 500) : new Vector2(500, 200);
 			if (tick == 15) Input.SetTouches(new Touch(from, TouchPhase.Began));
-			else if (second >= 2 && second % 2 == 0 && inSecond == 0) Input.SetTouches(new Touch(from, TouchPhase.Began));
-			else if (second >= 2 && second % 2 == 0 && inSecond == 1) Input.SetTouches(new Touch(to, TouchPhase.Moved));
-			else if (second >= 2 && second % 2 == 0 && inSecond == 2) Input.SetTouches(new Touch(to, TouchPhase.Ended));
+			else if (second >= 2 && inSecond == 0) Input.SetTouches(new Touch(from, TouchPhase.Began));
+			else if (second >= 2 && inSecond == 1) Input.SetTouches(new Touch(to, TouchPhase.Moved));
+			else if (second >= 2 && inSecond == 2) Input.SetTouches(new Touch(to, TouchPhase.Ended));
 			Engine.Step(frame);
 			string t = "t=" + Time.time.ToString("F2") + "s: ";
 			if (tick == 15) Console.WriteLine(t + "tap -> run started: playing=" + RStatus.playing + ", running=" + RStatus.running + ", menu shown=" + menu.activeSelf + ", game shown=" + game.activeSelf);
