@@ -29,6 +29,7 @@ namespace UnityEngine
 			errors.Clear(); openedUrls.Clear(); frameCount = 0; unloadPending = false;
 			Time.Reset(); Input.Reset(); PlayerPrefs.DeleteAll(); Application.loadedLevelName = "";
 			RenderSettings.fog = false; Screen.width = 1920; Screen.height = 1080;
+			Screen.orientation = ScreenOrientation.Unknown; Screen.sleepTimeout = SleepTimeout.SystemSetting;
 		}
 
 		/// <summary>Runs frames of the given length until the game time (unscaled) has passed.</summary>
