@@ -5,9 +5,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
-	public enum QueueMode { CompleteOthers = 0, PlayNow = 5 }
-	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
+	public enum WrapMode { Default = 0, Once = 1, Loop = 2 }
 
 	/// <summary>Missing art is a blank clip: a name, a length and a wrap mode.</summary>
 	public class AnimationClip : Object
@@ -54,8 +52,7 @@ namespace UnityEngine
 		}
 
 		public bool Play() { return clip != null && Play(states.Find(s => s.clip == clip).name); }
-		public bool Play(string name) { return Play(name, PlayMode.StopSameLayer); }
-		public bool Play(string name, PlayMode mode)
+		public bool Play(string name)
 		{
 			AnimationState s = Get(name);
 			if (s == null) return false;
@@ -66,19 +63,16 @@ namespace UnityEngine
 		}
 		public void CrossFade(string name) { Play(name); }
 		public void CrossFade(string name, float fadeLength) { Play(name); }
-		public void CrossFade(string name, float fadeLength, PlayMode mode) { Play(name); }
 
-		public AnimationState PlayQueued(string name) { return PlayQueued(name, QueueMode.CompleteOthers); }
-		public AnimationState PlayQueued(string name, QueueMode mode)
+		public AnimationState PlayQueued(string name)
 		{
 			AnimationState s = Get(name);
 			if (s == null) return null;
-			if (mode == QueueMode.PlayNow || !isPlaying) Play(name); else queue.Add(s);
+			if (!isPlaying) Play(name); else queue.Add(s);
 			return s;
 		}
 		public AnimationState CrossFadeQueued(string name) { return PlayQueued(name); }
 		public AnimationState CrossFadeQueued(string name, float fadeLength) { return PlayQueued(name); }
-		public AnimationState CrossFadeQueued(string name, float fadeLength, QueueMode mode) { return PlayQueued(name, mode); }
 
 		public void Stop() { foreach (AnimationState s in states) { s.enabled = false; s.time = 0; } queue.Clear(); }
 		public void Stop(string name) { AnimationState s = this[name]; if (s != null) { s.enabled = false; s.time = 0; } }
@@ -91,7 +85,7 @@ namespace UnityEngine
 				if (!s.enabled) continue;
 				s.time += dt * s.speed;
 				WrapMode w = s.wrapMode == WrapMode.Default ? s.clip.wrapMode : s.wrapMode;
-				if (w == WrapMode.Loop || w == WrapMode.PingPong || w == WrapMode.ClampForever) continue;
+				if (w == WrapMode.Loop) continue;
 				if (s.time >= s.length || s.time < 0) { s.enabled = false; s.time = 0; }
 			}
 			if (!isPlaying && queue.Count > 0)

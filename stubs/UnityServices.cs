@@ -1,5 +1,4 @@
 // Stand-in for the Unity engine (UnityEngine): time, input, screen, prefs, scene loads and the log.
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -24,10 +23,9 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
 		public TouchPhase phase;
-		public Touch(Vector2 position, TouchPhase phase) { fingerId = 0; this.position = position; this.phase = phase; }
+		public Touch(Vector2 position, TouchPhase phase) { this.position = position; this.phase = phase; }
 	}
 
 	public enum KeyCode { None = 0, Escape = 27 }
@@ -110,13 +108,11 @@ namespace UnityEngine
 	{
 		/// <summary>Every message logged, newest last.</summary>
 		public static readonly List<string> messages = new List<string>();
-		public static bool echo;
 		public static void Log(object message)
 		{
 			string s = message == null ? "Null" : message.ToString();
 			messages.Add(s);
 			if (messages.Count > 10000) messages.RemoveRange(0, 5000);
-			if (echo) Console.WriteLine(s);
 		}
 	}
 }
