@@ -74,7 +74,7 @@ static class Program
 
 	static void Main()
 	{
-		UnityEngine.Random.InitState(1);
+		UnityEngine.Random.InitState(72);   // a run that shows armour pickups, kills and a death
 		PlayerPrefs.SetInt("tutorial", 2);   // a returning player: the tutorial is done
 
 		// The runner: the player container moves forward and sideways; the hero rides in it.
@@ -111,7 +111,16 @@ static class Program
 		h1.ne = new[] { rock, rock, rock, rock, rock };
 		h2.e = new[] { lion, soldier, lion, soldier, lion, null, null, null };
 		Transform[] armours = new Transform[8];
-		for (int i = 0; i < 8; i++) { armours[i] = Prefab(new[] { "armourShoes", "armourThigh", "armourHips", "armourAbs", "armourChest", "armourShoulder", "armourArm", "armourFa" }[i]); armours[i].gameObject.AddComponent<destroyArmour>(); }
+		for (int i = 0; i < 8; i++)
+		{
+			// A trophy: its piece, named as RCollision takes it, holds the collider.
+			string piece = new[] { "armourShoes", "armourThigh", "armourHips", "armourAbs", "armourChest", "armourShoulder", "armourArm", "armourForearm" }[i];
+			GameObject trophy = Obj(piece);
+			Box(Obj(piece, trophy.transform), 1, 2, 1, false);
+			trophy.AddComponent<destroyArmour>();
+			trophy.SetActive(false);
+			armours[i] = trophy.transform;
+		}
 		h1.armours = armours; h2.armours = armours;
 		maker.holders = new[] { holderA.transform, holderB.transform, holderA.transform, holderB.transform, holderA.transform };
 
@@ -133,7 +142,7 @@ static class Program
 
 		// Frames: a tap at home, then a swipe each second (mostly down to attack, now and then sideways), until the hero dies or 40 s pass.
 		const float frame = 1f / 30;
-		string lastAnim = "";
+		string lastAnim = "", lastArmour = collision.armourstatus.text;
 		float lastSpeed = -1, lastX = 0;
 		int lastOb = -1, lastKills = 0, tick = 0;
 		Engine.Step(frame);
@@ -156,6 +165,7 @@ static class Program
 			if (RStatus.speed != lastSpeed) { Console.WriteLine(t + "speed " + RStatus.speed.ToString("F2")); lastSpeed = RStatus.speed; }
 			if (RStatus.obstacleno != lastOb) { Console.WriteLine(t + "obstacles ahead (obstacleno) " + RStatus.obstacleno + ", runner at z " + p.transform.position.z.ToString("F1")); lastOb = RStatus.obstacleno; }
 			if (Math.Abs(p.transform.position.x - lastX) >= 1.5f - 1e-3f) { Console.WriteLine(t + "lane change to x " + p.transform.position.x.ToString("F1")); lastX = p.transform.position.x; }
+			if (collision.armourstatus.text != lastArmour) { lastArmour = collision.armourstatus.text; Console.WriteLine(t + "armour picked up: " + lastArmour); }
 			if (PlayerPrefs.GetInt("kills", 0) != lastKills) { lastKills = PlayerPrefs.GetInt("kills", 0); Console.WriteLine(t + "kill! " + killsgame.text); }
 			if (tick > 15 && !RStatus.playing) { Console.WriteLine(t + "the hero died: game-over icon shown=" + gamehit.activeSelf + ", collider on=" + pelvis.GetComponent<Collider>().enabled); break; }
 		}

@@ -108,7 +108,8 @@ namespace UnityEngine
 			if (c.destroyed || go == null) return;
 			MonoBehaviour b = c as MonoBehaviour;
 			bool live = go.activeInHierarchy;
-			if (live && !c.awoken) { c.awoken = true; if (b != null) Send(b, "Awake"); }
+			// A script born in UnityScript runs its body (Main) when it loads, after Awake.
+			if (live && !c.awoken) { c.awoken = true; if (b != null) { Send(b, "Awake"); Send(b, "Main"); } }
 			if (c.destroyed) return;
 			bool want = live && (!(c is Behaviour) || ((Behaviour)c).enabled);
 			if (want == c.on) return;

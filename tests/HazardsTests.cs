@@ -285,10 +285,11 @@ public class HazardsTests : GameTest
 		NoErrors();
 	}
 
+	/// <summary>A spartan ahead of the first runner's hero, and a run started by a touch on the menu.</summary>
 	static spartancolider Spartan(out Animation hero)
 	{
-		g1ponmenu.playing = true;
-		hero = Clips(Obj("Achilles"), "run:loop", "dead B", "attack 4:loop");
+		Make<g1ponmenu>("menu"); Make<g1updaterscript>("updater");
+		hero = Clips(Obj("Achilles", null, 0, 0, -5), "run:loop", "dead B", "attack 4:loop");
 		Box(Obj("Bip01", hero.transform), 1, false);
 		spartancolider s = Make<spartancolider>("spartan", null, 0, 0, 0.5f);
 		Box(s.gameObject);
@@ -301,10 +302,12 @@ public class HazardsTests : GameTest
 		s.gamegui = Obj("gamegui").transform;
 		s.thisscore = Make<GUIText>("score");
 		s.thiscoin = Make<GUIText>("coins");
+		Touch(0, 0, TouchPhase.Began);
 		return s;
 	}
 
-	// J15: a spartan kills the runner: run over, game-over texts, "dead B", attack then victory, blood.
+	// J15: a spartan met after 3 s kills the runner: run over, game-over texts with the run's score
+	// (tenths of a second) and coins, "dead B", attack then victory, blood.
 	[Fact]
 	public void SpartanKillsTheRunnerAndShowsGameOver()
 	{
@@ -312,19 +315,24 @@ public class HazardsTests : GameTest
 		g1updaterscript.coincount = 7;
 		Animation hero;
 		spartancolider s = Spartan(out hero);
+		Coin(Make<GUIText>("coinscore"), -4.2f);
 		hero.Play("run");
+		Seconds(3);
+		hero.transform.position = Vector3.zero;
 		Frames(1);
 		Assert.False(g1ponmenu.playing || s.mycollider.enabled || s.gamegui.gameObject.activeSelf);
 		Assert.True(s.gameovergui.gameObject.activeSelf);
-		Assert.Equal("Score: 120", s.thisscore.text);
-		Assert.Equal("Coins: 7", s.thiscoin.text);
+		Assert.Matches("^Score: (29|30|31)$", s.thisscore.text);
+		Assert.Equal("Coins: 1", s.thiscoin.text);
 		Assert.True(hero.IsPlaying("dead B") && s.canimation.IsPlaying("attack"));
 		Seconds(0.2f);
 		Assert.Null(GameObject.Find("blood(Clone)"));
 		Seconds(0.2f);
 		Assert.True(GameObject.Find("blood(Clone)").transform.position == new Vector3(0, 1, 0.5f));
-		At(1.5f, "10", () => Bits(s.canimation.IsPlaying("victory"), s.canimation.IsPlaying("idlebattle")));
-		At(2.5f, "01", () => Bits(s.canimation.IsPlaying("victory"), s.canimation.IsPlaying("idlebattle")));
+		Seconds(1.1f);
+		Assert.True(s.canimation.IsPlaying("victory") && !s.canimation.IsPlaying("idlebattle"));
+		Seconds(1);
+		Assert.True(s.canimation.IsPlaying("idlebattle") && !s.canimation.IsPlaying("victory"));
 		NoErrors();
 	}
 
@@ -335,6 +343,7 @@ public class HazardsTests : GameTest
 		Animation hero;
 		spartancolider s = Spartan(out hero);
 		hero.Play("attack 4");
+		hero.transform.position = Vector3.zero;
 		Frames(1);
 		Assert.True(s.killed && g1ponmenu.playing && s.canimation.IsPlaying("diehard"));
 		Assert.False(s.gameovergui.gameObject.activeSelf || hero.IsPlaying("dead B"));
@@ -349,7 +358,7 @@ public class HazardsTests : GameTest
 	[Fact]
 	public void TrapColliderKillsTheRunnerWithDeathOnAchilles()
 	{
-		g1ponmenu.first = true;
+		Make<g1ponmenu>("menu");
 		Animation hero = Clips(Obj("Achilles", null, 0, 0, 0), "run:loop", "death");
 		Box(Obj("Bip01", hero.transform), 1, false);
 		hero.Play("run");
@@ -360,10 +369,10 @@ public class HazardsTests : GameTest
 		t.Achilles = hero.transform;
 		t.blood = Prefab("blood").transform;
 		Frames(1);
-		Assert.True(g1ponmenu.first && t.ob2 == null && hero.IsPlaying("run"));
+		Assert.True(t.ob2 == null && hero.IsPlaying("run"));
 		hero.transform.position = new Vector3(0, 0, -5);
-		Frames(1);
-		g1ponmenu.playing = true;
+		Touch(0, 0, TouchPhase.Began);
+		Assert.True(g1ponmenu.playing && g1ponmenu.first);
 		hero.transform.position = Vector3.zero;
 		Frames(1);
 		Assert.False(g1ponmenu.playing || g1ponmenu.first);

@@ -36,7 +36,6 @@ public class RunnerTests : GameTest
 		g.achilles = r.hero; g.outer = r.outer; g.camback = Obj("camback").transform;
 		Clips(g.camback.gameObject);
 		g.countertut = r.countertut; g.attacktut = r.attacktut; g.jumptut = r.jumptut; g.movetut = r.movetut;
-		g.minSwipeDistance = 50;
 		return g;
 	}
 
@@ -173,6 +172,8 @@ public class RunnerTests : GameTest
 		Animation hero = r.hero.GetComponent<Animation>();
 		Frames(1);
 		Touch(0, 0, TouchPhase.Began);
+		Swipe(500, 500, 500, 530);
+		Assert.False(hero.IsPlaying("jump"));
 		Swipe(500, 500, 500, 800);
 		Assert.True(hero.IsPlaying("jump"));
 		Seconds(1.2f);
@@ -381,30 +382,31 @@ public class RunnerTests : GameTest
 	[Fact]
 	public void TerrainStreamsAheadOnceASegmentAndClonesFarBehindGo()
 	{
+		Make<g1ponmenu>("menu");
 		GameObject pelvis = Pelvis(0);
-		g1infiniteterrain seg = Make<g1infiniteterrain>("terrain"), a = Make<g1infiniteterrain>("A"), b = Make<g1infiniteterrain>("B");
-		a.gameObject.SetActive(false); b.gameObject.SetActive(false);
-		foreach (g1infiniteterrain t in new[] { seg, a, b }) { Box(t.gameObject, 2); t.gameObject.AddComponent<g1killterrain>().player = pelvis.transform; }
-		seg.terrain1 = seg.terrain2 = b.terrain1 = b.terrain2 = a.transform;
-		a.terrain1 = a.terrain2 = b.transform;
-		Frames(1);
-		GameObject next = GameObject.Find("A(Clone)");
-		Near(new Vector3(0, 0, 129), next.transform.position);
-		pelvis.transform.position = new Vector3(0, 0, 129);
-		Frames(1);
-		GameObject third = GameObject.Find("B(Clone)");
-		Near(new Vector3(0, 0, 258), third.transform.position);
-		Assert.False(next.GetComponent<Collider>().enabled);
-		Assert.True(pelvis.GetComponent<Collider>().enabled && seg.GetComponent<Collider>().enabled);
-		pelvis.transform.position = new Vector3(0, 0, 258);
-		Frames(1);
-		pelvis.transform.position = new Vector3(0, 0, 300);
+		g1infiniteterrain seg = Make<g1infiniteterrain>("terrain"), a = Make<g1infiniteterrain>("A");
+		a.gameObject.SetActive(false);
+		foreach (g1infiniteterrain t in new[] { seg, a }) { Box(t.gameObject, 2); t.gameObject.AddComponent<g1killterrain>().player = pelvis.transform; }
+		seg.terrain1 = seg.terrain2 = a.terrain1 = a.terrain2 = a.transform;
+		Touch(0, 0, TouchPhase.Began);
+		string name = "A(Clone)";
+		GameObject first = GameObject.Find(name);
+		for (int k = 1; k <= 4; k++, name += "(Clone)")
+		{
+			GameObject made = GameObject.Find(name);
+			Near(new Vector3(0, 0, 129 * k), made.transform.position);
+			pelvis.transform.position = new Vector3(0, 0, 129 * k);
+			Frames(1);
+			Assert.False(made.GetComponent<Collider>().enabled);
+		}
+		Near(new Vector3(0, 0, 645), GameObject.Find(name).transform.position);
+		Assert.True(first == null && seg != null && pelvis.GetComponent<Collider>().enabled && seg.GetComponent<Collider>().enabled);
+		g1ponmenu.playing = false;
+		Touch(0, 0, TouchPhase.Began);
+		Assert.True(GameObject.Find(name) == null && seg != null && g1ponmenu.playing);
+		pelvis.transform.position = Vector3.zero;
 		Frames(2);
-		Assert.True(next == null && seg != null && third != null);
-		Near(new Vector3(0, 0, 387), GameObject.Find("A(Clone)").transform.position);
-		g1ponmenu.clearing = true;
-		Frames(2);
-		Assert.True(third == null && seg != null);
+		Assert.True(GameObject.Find("A(Clone)") != null && !g1ponmenu.clearing);
 		NoErrors();
 	}
 
@@ -412,6 +414,7 @@ public class RunnerTests : GameTest
 	public void ObstaclesAreMadeAheadAndRemovedByTheHeroTheKillerOrClearing()
 	{
 		Debug.messages.Clear();
+		Make<g1ponmenu>("menu");
 		GameObject pelvis = Pelvis(10);
 		Box(Make<Rkiller>("rkiller", null, 0, 0, 10).gameObject, 2);
 		GameObject h1 = Obj("Holder1", Obj("PlaceHolders").transform);
@@ -442,8 +445,7 @@ public class RunnerTests : GameTest
 		GameObject ahead = Spawn(h1.transform, 500).gameObject;
 		Frames(1);
 		Assert.True(ahead != null);
-		g1ponmenu.clearing = true;
-		Frames(1);
+		Touch(0, 0, TouchPhase.Began);
 		Assert.True(ahead == null && h1 != null);
 		NoErrors();
 	}

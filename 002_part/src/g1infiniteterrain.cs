@@ -24,9 +24,6 @@ public class g1infiniteterrain : MonoBehaviour {
 			Debug.Log("Entrance");
 			
 			
-			// On cloned segments this trigger turns itself off, so each segment spawns the next
-			// only once and the pelvis collider stays on for the triggers ahead.
-			if(gameObject.name.EndsWith("(Clone)")){GetComponent<Collider>().enabled=false;}
 
 		
 		// Integer range 0 to 43, split at 22, picks terrain1 or terrain2 evenly.
@@ -50,6 +47,11 @@ public class g1infiniteterrain : MonoBehaviour {
 		// The next segment is placed 129 units ahead of this trigger.
 		var ic=Instantiate(terrain, new Vector3(0,0, transform.position.z+129), Quaternion.Euler(0,0,0));
 		ic.gameObject.active=true;
+		
+		// On cloned segments this trigger turns itself off after making the next, so each segment
+		// spawns the next only once, a copy of itself keeps its trigger on, and the pelvis collider
+		// stays on for the triggers ahead.
+		if(gameObject.name.EndsWith("(Clone)")){GetComponent<Collider>().enabled=false;}
 		
 		
 	}
