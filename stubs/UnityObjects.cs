@@ -214,6 +214,8 @@ namespace UnityEngine
 
 	public class RectTransform : Transform
 	{
+		public enum Axis { Horizontal, Vertical }
 		public Rect rect = new Rect(0, 0, 100, 100);
+		public void SetSizeWithCurrentAnchors(Axis axis, float size) { if (axis == Axis.Vertical) rect.height = size; else rect.width = size; }
 	}
 }

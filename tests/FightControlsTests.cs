@@ -305,13 +305,22 @@ public class FightControlsTests : GameTest
 	public void Checkpoint_RespawnsPastTheLastOne_FullLife_TheKillerPutsPropsBack(Type t, int level, int cp, float z)
 	{
 		mapclicks.ltl = level;
-		g4checkpoints.currentcp = cp;
 		dynamic c = Rig(t);
+		anim.name = "Achilles";
 		GameObject prop = Obj("prop", null, 0, 0, 40);
 		Box(prop);
 		Transform inner = Obj("inner", prop.transform).transform;
 		prop.AddComponent<g4reset>().inner = inner;
 		Frames(1);
+		for (int i = 0; i <= cp; i++)
+		{
+			g4checkpoints point = Make<g4checkpoints>("checkpoint", null, 0, 0, 100 + 10 * i);
+			point.checkpointno = i;
+			Box(point.gameObject);
+			outer.position = point.transform.position;
+			Frames(1);
+		}
+		Assert.Equal(cp, g4checkpoints.currentcp);
 		inner.localPosition = new Vector3(3, 0, 0);
 		outer.eulerAngles = inner.eulerAngles = new Vector3(0, 30, 0);
 		g4life.life = 0;

@@ -390,19 +390,29 @@ public class GoalsTests : GameTest
 		NoErrors();
 	}
 
+	/// <summary>The flying dragon, its clips, and the hero it circles; its clips' events are called as the clips would.</summary>
+	static dragon Flyer(GameObject hero)
+	{
+		var d = Mk<dragon>("dragon", 1, 0, 50);
+		d.achilles = hero;
+		C(W(d).inneranim, "fly breath fire", "fly:loop", "rise");
+		C(d.outeranim, "dragonrises", "dragonturn", "dragonpass1", "dragonpass2", "dragondescends:2", "dragontostart");
+		Frames(1);
+		return d;
+	}
+
 	[Fact]
 	public void DragonCirclesPassesWithFireAndLandsOnPelvisContact()
 	{
-		var d = Mk<dragon>("dragon", 1, 0, 50);
 		var hero = Obj("Achilles", null, 10, 0, 0);
-		d.achilles = hero;
-		C(W(d).inneranim, "fly breath fire", "fly:loop", "rise");
-		C(d.outeranim, "dragonpass1", "dragonpass2", "dragondescends:2", "dragontostart");
+		var d = Flyer(hero);
+		d.heroin = d.dragonboundary = d.dragonalert = true;
 		d.inner.transform.position = new Vector3(20, 5, 0);
-		Frames(1);
 		Assert.True(On(d.normaljy) && !On(d.dragonjy) && d.speakersource.clip == d.normalmusic);
-		StatesCS.dragonflying = d.heroin = d.dragonboundary = d.dragonalert = true;
+		d.StartCoroutine("riseup");
+		Assert.True(StatesCS.dragonflying && !DragonFight.grounded);
 		d.followachilles();
+		d.dragonhuntway();
 		d.startattack();
 		Frames(1);
 		Assert.Equal(359.7f, d.rotator.transform.eulerAngles.y, 2);
@@ -417,6 +427,7 @@ public class GoalsTests : GameTest
 		Assert.True(!d.follow && Plays(d.outeranim, "dragondescends") && d.rotator.transform.position == Vector3.zero);
 		Seconds(2.5f);
 		Assert.False(StatesCS.dragonflying || d.dragonretreating);
+		Assert.True(DragonFight.grounded && On(d.dragonjy));
 		Seconds(0.5f);
 		Assert.False(Plays(d.outeranim, "dragonpass1"));
 		NoErrors();
@@ -425,8 +436,12 @@ public class GoalsTests : GameTest
 	[Fact]
 	public void GroundDragonApproachesTurnsBreathesFireAndCastsEvery20s()
 	{
-		DragonFight.grounded = true;
 		var hero = Hero(0, 10);
+		var d = Flyer(hero);
+		d.StartCoroutine("riseup");
+		d.StartCoroutine("sitdown");
+		Seconds(2.6f);
+		Assert.True(DragonFight.grounded && !StatesCS.dragonflying);
 		var g = Mk<grounddragon>("grounddragon");
 		g.dragon = g.gameObject;
 		g.achilles = hero.transform;

@@ -71,9 +71,13 @@ public class LifeTests : GameTest
 		StatesCS.superattacking = true;
 		Hit("trollsword");
 		StatesCS.superattacking = false;
-		StatesCS.shieldtutotrial = true;
+		mapclicks.ltl = 2;
+		game2masterenable master = Zone("master").AddComponent<game2masterenable>();
+		master.message = Obj("message");
+		Obj("child1on1", master.transform);
+		Frames(1);
 		Time.timeScale = 0.3f;
-		Hit("assassin1mastersword");
+		Hit("soldier1mastersword");
 		Assert.Equal(85, game1life.life);
 		Assert.Equal(1, Time.timeScale);
 		Assert.Equal(1, PlayerPrefs.GetInt("shieldtutorial"));
@@ -175,6 +179,13 @@ public class LifeTests : GameTest
 		Assert.Equal(g.transform, g.camover.transform.parent);
 		Seconds(1.1f);
 		Assert.False(g.heroendsword.activeSelf);
+		Application.LoadLevel("5game");
+		Frames(1);
+		g = Hero<g4life>();
+		g4life.lifedrained = true;
+		Seconds(1);
+		Assert.False(g4life.achilleswalk || g4life.lifedrained);
+		Assert.Equal(0, g.transform.position.z);
 		NoErrors();
 	}
 
@@ -443,7 +454,7 @@ public class LifeTests : GameTest
 		hero.transform.position = new Vector3(30, 0, 0);
 		Frames(1);
 		Assert.False(solid.isTrigger);
-		Assert.True(c3.activeSelf && master.message.activeSelf);
+		Assert.True(c3.activeSelf && master.message.activeSelf && StatesCS.shieldtutotrial);
 		Assert.Equal(0, PlayerPrefs.GetInt("shieldtutorial"));
 		NoErrors();
 	}

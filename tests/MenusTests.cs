@@ -330,7 +330,7 @@ public class MenusTests : GameTest
 		Frames(1);
 		Rect r = cam.pixelRect;
 		Assert.Equal(new[] { 1574.4f, 756f, 308.57f, 308.57f }, new[] { r.x, r.y, r.width, r.height }, new Tol());
-		Assert.Equal(100f, blood.rect.height); // bloodyscreen only reads a copy of the rect
+		Assert.Equal(1080f, blood.rect.height);
 		Screen.width = 1280; Screen.height = 720;
 		Frames(1);
 		r = cam.pixelRect;

@@ -6,11 +6,10 @@ public class bloodyscreen : MonoBehaviour {
 
 
     /// <summary>
-    /// rec is a copy; assigning its height does not change the RectTransform.
+    /// The blood screen takes the screen's height.
     /// </summary>
     public void Start ()
     {
-    	Rect rec = me.rect;
-    	rec.height = (float) Screen.height;
+    	me.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, (float) Screen.height);
     }
 }

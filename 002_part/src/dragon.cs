@@ -97,8 +97,9 @@ public class dragon : MonoBehaviour {
 			outeranim.Play("dragondescends");
 			yield return  new WaitForSeconds (2.5f);
 			// dragonflying is cleared only after the 2.5 s descent, so Update keeps aiming the
-			// camera while the dragon lands.
+			// camera while the dragon lands; then the ground dragon takes over.
 			StatesCS.dragonflying=false;
+			DragonFight.grounded=true;
 			dragonretreating=false;
 		}
 
@@ -106,6 +107,8 @@ public class dragon : MonoBehaviour {
 	}
 	
 	public IEnumerator  riseup (){
+		StatesCS.dragonflying=true;
+		DragonFight.grounded=false;
 		outeranim.Play("dragonrises");
 		outeranim.PlayQueued("dragonturn");
 		inneranim["rise"].speed=.6f;
@@ -149,6 +152,7 @@ public class dragon : MonoBehaviour {
 		outeranim.Play("dragondescends");
 		yield return  new WaitForSeconds (2.5f);
 		StatesCS.dragonflying=false;
+		DragonFight.grounded=true;
 		dragonretreating=false;
 	}
 	

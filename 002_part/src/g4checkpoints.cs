@@ -1,9 +1,18 @@
 using UnityEngine;
 /// <summary>
-/// The last checkpoint passed on levels 4 and 5; -1 until the first one.
+/// A checkpoint's trigger on levels 4 and 5, holding that checkpoint's number. When the hero
+/// ("Achilles") enters, the number becomes currentcp, the last checkpoint passed; -1 until the
+/// first one.
 /// </summary>
 [System.Serializable]
 public class g4checkpoints : MonoBehaviour {
 	 [System.NonSerialized]
 	 public static int currentcp = -1;
+	public int checkpointno;
+
+	public virtual void  OnTriggerEnter ( Collider o ){
+		if(o.name=="Achilles"){
+			currentcp=checkpointno;
+		}
+	}
 }

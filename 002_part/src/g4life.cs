@@ -93,6 +93,7 @@ void Start()
    StatesCS.sup3=true;
    lifeoffset=0.08f;
    lifedrained=false;
+   achilleswalk=false;
    caudio=GetComponent(typeof(AudioSource)) as AudioSource;
 speakersource=speaker.GetComponent(typeof(AudioSource)) as AudioSource;
    canimation=GetComponent(typeof(Animation))as Animation;
