@@ -319,6 +319,7 @@ public class HazardsTests : GameTest
 		hero.Play("run");
 		Seconds(3);
 		hero.transform.position = Vector3.zero;
+		float met = Time.time;
 		Frames(1);
 		Assert.False(g1ponmenu.playing || s.mycollider.enabled || s.gamegui.gameObject.activeSelf);
 		Assert.True(s.gameovergui.gameObject.activeSelf);
@@ -329,10 +330,8 @@ public class HazardsTests : GameTest
 		Assert.Null(GameObject.Find("blood(Clone)"));
 		Seconds(0.2f);
 		Assert.True(GameObject.Find("blood(Clone)").transform.position == new Vector3(0, 1, 0.5f));
-		Seconds(1.1f);
-		Assert.True(s.canimation.IsPlaying("victory") && !s.canimation.IsPlaying("idlebattle"));
-		Seconds(1);
-		Assert.True(s.canimation.IsPlaying("idlebattle") && !s.canimation.IsPlaying("victory"));
+		At(met + 1.5f, "10", () => Bits(s.canimation.IsPlaying("victory"), s.canimation.IsPlaying("idlebattle")));
+		At(met + 2.5f, "01", () => Bits(s.canimation.IsPlaying("victory"), s.canimation.IsPlaying("idlebattle")));
 		NoErrors();
 	}
 
