@@ -301,9 +301,15 @@ public class FightControlsTests : GameTest
 		NoErrors();
 	}
 
-	[Theory, InlineData(typeof(attack), 4, 2, 60), InlineData(typeof(attack), 5, -1, 0), InlineData(typeof(attackdragon), 5, 1, 60)]
-	public void Checkpoint_RespawnsPastTheLastOne_FullLife_TheKillerPutsPropsBack(Type t, int level, int cp, float z)
+	[Theory, InlineData(typeof(attack), 4, 2, 60), InlineData(typeof(attack), 5, -1, 0, true), InlineData(typeof(attackdragon), 5, 1, 60)]
+	public void Checkpoint_RespawnsPastTheLastOne_FullLife_TheKillerPutsPropsBack(Type t, int level, int cp, float z, bool afterLevel4 = false)
 	{
+		if (afterLevel4)                               // level 4 through checkpoint 1 first; its statics stay for the next level
+		{
+			Checkpoint_RespawnsPastTheLastOne_FullLife_TheKillerPutsPropsBack(t, 4, 1, 40);
+			((dynamic)ctl.GetComponent(t)).nextlevel();
+			Frames(1);
+		}
 		mapclicks.ltl = level;
 		dynamic c = Rig(t);
 		anim.name = "Achilles";
@@ -311,13 +317,17 @@ public class FightControlsTests : GameTest
 		Box(prop);
 		Transform inner = Obj("inner", prop.transform).transform;
 		prop.AddComponent<g4reset>().inner = inner;
+		g4checkpoints[] points = new g4checkpoints[3];
+		for (int i = 0; i < 3; i++)
+		{
+			points[i] = Make<g4checkpoints>("checkpoint", null, 0, 0, 100 + 10 * i);
+			points[i].checkpointno = i;
+			Box(points[i].gameObject);
+		}
 		Frames(1);
 		for (int i = 0; i <= cp; i++)
 		{
-			g4checkpoints point = Make<g4checkpoints>("checkpoint", null, 0, 0, 100 + 10 * i);
-			point.checkpointno = i;
-			Box(point.gameObject);
-			outer.position = point.transform.position;
+			outer.position = points[i].transform.position;
 			Frames(1);
 		}
 		Assert.Equal(cp, g4checkpoints.currentcp);
