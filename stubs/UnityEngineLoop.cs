@@ -108,8 +108,7 @@ namespace UnityEngine
 			if (c.destroyed || go == null) return;
 			MonoBehaviour b = c as MonoBehaviour;
 			bool live = go.activeInHierarchy;
-			// A script born in UnityScript runs its body (Main) when it loads, after Awake.
-			if (live && !c.awoken) { c.awoken = true; if (b != null) { Send(b, "Awake"); Send(b, "Main"); } }
+			if (live && !c.awoken) { c.awoken = true; if (b != null) Send(b, "Awake"); }
 			if (c.destroyed) return;
 			bool want = live && (!(c is Behaviour) || ((Behaviour)c).enabled);
 			if (want == c.on) return;

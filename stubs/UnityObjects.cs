@@ -56,6 +56,7 @@ namespace UnityEngine
 		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 		public void SetActive(bool value)
 		{
+			if (destroyed) throw new InvalidOperationException("The object of type 'GameObject' has been destroyed but you are still trying to access it.");
 			if (activeSelfFlag == value) return;
 			activeSelfFlag = value;
 			Engine.Refresh(this);

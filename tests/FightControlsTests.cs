@@ -142,6 +142,11 @@ public class FightControlsTests : GameTest
 		Assert.False(StatesCS.sup1 || c.glow3.activeSelf);
 		c.attack2();                                   // one super at a time
 		Assert.True(StatesCS.sup2);
+		c.onClick(); Frames((int)c.max + 1);           // nor do a tap or a double tap during it free the next
+		c.onClick(); Frames(2); c.onClick();
+		c.attack2();
+		Assert.Equal(11, Static(t, "attacktype"));
+		Assert.True(StatesCS.sup2);
 		Seconds(1.2f);
 		Assert.False(StatesCS.attacking || StatesCS.superattacking);
 		Assert.Equal(0, Static(t, "attacktype"));

@@ -235,6 +235,9 @@ public class GoalsTests : GameTest
 		Assert.Equal(90, a.myblood.eulerAngles.z, 2);
 		Seconds(7.6f);
 		Assert.True(On(a.princepos) && a.passengers == null);
+		C(a.screenanim, "screenon");
+		Touch(0, 0, TouchPhase.Ended);                 // a touch then skips: the screen fades and the arrow's work ends
+		Assert.True(Plays(a.screenanim, "screenon") && !On(a));
 		NoErrors();
 	}
 
@@ -433,6 +436,20 @@ public class GoalsTests : GameTest
 		NoErrors();
 	}
 
+	/// <summary>The landed dragon's script, with its compass, fire and aim prefabs and clips.</summary>
+	static grounddragon Ground(GameObject hero)
+	{
+		var g = Mk<grounddragon>("grounddragon");
+		g.dragon = g.gameObject;
+		g.achilles = hero.transform;
+		g.compass = Obj("compass", g.transform).transform;
+		g.samplehf = Prefab("hf");
+		g.aimsample = Prefab("aim");
+		C(W(g).dragonanim, "walk:loop", "idle:loop", "breath fire", "rise");
+		C(g.infernoanim, "inferno20s:20");
+		return g;
+	}
+
 	[Fact]
 	public void GroundDragonApproachesTurnsBreathesFireAndCastsEvery20s()
 	{
@@ -442,14 +459,7 @@ public class GoalsTests : GameTest
 		d.StartCoroutine("sitdown");
 		Seconds(2.6f);
 		Assert.True(DragonFight.grounded && !StatesCS.dragonflying);
-		var g = Mk<grounddragon>("grounddragon");
-		g.dragon = g.gameObject;
-		g.achilles = hero.transform;
-		g.compass = Obj("compass", g.transform).transform;
-		g.samplehf = Prefab("hf");
-		g.aimsample = Prefab("aim");
-		C(W(g).dragonanim, "walk:loop", "idle:loop", "breath fire", "rise");
-		C(g.infernoanim, "inferno20s:20");
+		var g = Ground(hero);
 		Off(g.inferno);
 		Frames(1);
 		Assert.True(On(g.inferno) && Plays(g.infernoanim, "inferno20s"));
@@ -471,6 +481,27 @@ public class GoalsTests : GameTest
 		Assert.True(g.hellfire == h1);
 		Seconds(0.2f);
 		Assert.True(g.hellfire != h1 && h1 && On(g.hellfire));
+		NoErrors();
+	}
+
+	[Fact]
+	public void GroundDragonCountsContactsFromItsLandingAndTurnsTheShortWay()
+	{
+		var hero = Hero(0.1f, 0.6f);
+		var d = Flyer(hero);
+		var g = Ground(hero);
+		d.StartCoroutine("riseup");
+		d.StartCoroutine("sitdown");
+		Frames(1);                                     // the hero meets the dragon while it still flies
+		Seconds(2.6f);
+		Assert.True(DragonFight.grounded);
+		hero.transform.position = new Vector3(0.1f, 0, 3);
+		Frames(1);                                     // and steps away once it has landed
+		Assert.Equal(0, g.collidercount);
+		Until(() => g.go == 0);                        // the next contact stops it
+		hero.transform.position = g.transform.position + new Vector3(-0.1f, 0, 0.6f);
+		Seconds(1.5f);                                 // the hero's heading now lies across 0/360 from the dragon's
+		Assert.InRange(Mathf.Abs(Mathf.DeltaAngle(g.transform.eulerAngles.y, g.compass.eulerAngles.y)), 0, 1);
 		NoErrors();
 	}
 

@@ -86,15 +86,11 @@ public class LifeTests : GameTest
 	}
 
 	[Fact]
-	public void Game1LifeFallsBelowZeroShowsFallenAndKiller()
+	public void Game1LifeFallsToZeroShowsFallenAndKiller()
 	{
 		game1life g = Hero<game1life>();
 		for (int i = 0; i < 3; i++) Hit("soldier1mastersword");
 		Assert.Equal(0, game1life.life);
-		Assert.True(StatesCS.alive);
-		Hit("assassinsword");
-		Hit("trollsword");
-		Assert.Equal(-10, game1life.life);
 		Assert.False(StatesCS.alive);
 		Assert.Equal(0.2f, Time.timeScale);
 		Assert.True(g.canimation.IsPlaying("dead B"));
@@ -134,6 +130,12 @@ public class LifeTests : GameTest
 		Seconds(5.2f);
 		Assert.True(g.goscreen.gameObject.activeSelf && g.fallen.gameObject.activeSelf);
 		Assert.False(g.victory.gameObject.activeSelf || g.joystick.gameObject.activeSelf || g.stufftohideondeath.gameObject.activeSelf);
+		Application.LoadLevel("4game");
+		Frames(1);
+		g = Hero<g4life>();                            // played again: twenty hits of 20 leave exactly 0, and that kills
+		for (int i = 0; i < 20; i++) Hit("trollsword");
+		Assert.Equal(0, g4life.life);
+		Assert.False(StatesCS.alive);
 		NoErrors();
 	}
 
@@ -283,20 +285,20 @@ public class LifeTests : GameTest
 		Table(() => g8life.life, g, 20, ("fire", 160, false), ("hellfire", 160, false));
 		Zone("potion");
 		Frames(1);
-		Assert.Equal(400, g8life.life);
+		Assert.Equal(600, g8life.life);
 		StatesCS.arrowshielded = true;
 		Hit("fire");
 		GameObject dagger = Zone("flyDagger");
 		dagger.transform.eulerAngles = new Vector3(0, 200, 0);
 		Frames(1);
-		Assert.Equal(400, g8life.life);
+		Assert.Equal(600, g8life.life);
 		Assert.True(dagger.transform.eulerAngles.y < 180 && g.canimation.IsPlaying("dodge"));
 		StatesCS.arrowshielded = false;
-		Table(() => g8life.life, g, 20, ("flyArrow", 210, false), ("hellfire", 160, false));
-		Assert.Equal(30f / 600, g.lifebar.fillAmount, 4);
+		Table(() => g8life.life, g, 20, ("flyArrow", 210, false), ("hellfire", 160, false), ("hellfire", 160, false));
+		Assert.Equal(70f / 600, g.lifebar.fillAmount, 4);
 		Assert.Equal(0, g.deathno);
 		Hit("fire");
-		Assert.Equal(-130, g8life.life);
+		Assert.Equal(-90, g8life.life);
 		Assert.Equal(1, g.deathno);
 		Assert.False(StatesCS.alive || g.messages.activeSelf);
 		Seconds(5.2f);
@@ -419,7 +421,7 @@ public class LifeTests : GameTest
 		Assert.False(e3.go);
 		foreach (int type in new[] { 2, 0, 2 }) { attack.attacktype = type; Hit("sword", -1.2f); }
 		Assert.Equal(1, e3.life);
-		Assert.Equal(0.4f, e3.lifebar.localScale.y, 4);
+		Assert.Equal(0.2f, e3.lifebar.localScale.y, 4);
 		Hit("sword", -1.2f);
 		Assert.True(e3.dead && e3.inneranimation.IsPlaying("Die"));
 		Seconds(2.1f);

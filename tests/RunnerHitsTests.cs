@@ -390,15 +390,16 @@ public class RunnerHitsTests : GameTest
 		NoErrors();
 	}
 
-	[Fact]
-	public void SkipCostsFiftyKillsAndMovesOn()
+	[Theory, InlineData(0, 3), InlineData(5, 5)]     // a replay of level 3 keeps later progress
+	public void SkipCostsFiftyKillsAndMovesOn(int completed, int after)
 	{
 		PlayerPrefs.SetInt("kills", 55);
+		PlayerPrefs.SetInt("completed", completed);
 		mapclicks.ltl = 3;
 		Level(); game3target g = Target(100); Run();
 		g.skip();
 		Assert.Equal(5, PlayerPrefs.GetInt("kills"));
-		Assert.Equal(3, PlayerPrefs.GetInt("completed"));
+		Assert.Equal(after, PlayerPrefs.GetInt("completed"));
 		g.skip();
 		Assert.True(g.shakeanim1.IsPlaying("shake"));
 		Assert.Equal(5, PlayerPrefs.GetInt("kills"));

@@ -358,6 +358,7 @@ public class RunnerTests : GameTest
 		RStatus.divemakeob = false; RStatus.watermakeob = true; RStatus.obstacleno = 0;
 		l = Groups(m, 5);
 		Assert.Equal(4, l.Count);
+		Assert.Equal(10.6f, RStatus.swimspeed, 4);
 		Near(new Vector3(0, -547.9f, 40), l[0].position);
 		Near(new Vector3(0, -547.9f, 70), l[3].position);
 

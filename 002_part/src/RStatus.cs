@@ -66,7 +66,7 @@ public class RStatus : MonoBehaviour {
 	 [System.NonSerialized]
 	 public static int divespeed;
 	 [System.NonSerialized]
-	 public static int swimspeed;
+	 public static float swimspeed;
 	public Transform hero;
 	public Transform herocollider;
 	public Transform outer;

@@ -94,6 +94,7 @@ public class Rgesturedetection : MonoBehaviour {
 	}	
 
 	public void Start () {
+		Main();
 		jumplength=6;
 		arrackrand=1;
 		attacklength=3;

@@ -88,7 +88,7 @@ public class Rmakeobstacles : MonoBehaviour
 	public virtual void updateswimspeed ()
 	{
 		if (RStatus.swimspeed < 15) {
-			RStatus.swimspeed = (int)((float)(RStatus.swimspeed + 0.4f));
+			RStatus.swimspeed = (float)((float)(RStatus.swimspeed + 0.4f));
 		}
 	}
 }

@@ -280,10 +280,10 @@ public class attack : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// resume sets timeScale back to pausespeed even when pause never ran. In that case pausespeed
-	/// still holds its last saved value, which starts at 1.
+	/// resume sets timeScale back to pausespeed only when pause stopped time; when help closes
+	/// before that, the time scale is left as it is.
 	/// </summary>
-	public virtual void resume() => Time.timeScale = pausespeed;
+	public virtual void resume() { if (Time.timeScale == 0) Time.timeScale = pausespeed; }
 
 	public virtual void onClick()
  {
@@ -477,10 +477,10 @@ public class attack : MonoBehaviour {
 	
 	public virtual void singletap()
  {
-		attacktype = 1;
 	
 		rand = Random.Range(0,100);
 		if (StatesCS.attacking==false) {
+			attacktype = 1;
 			StatesCS.shielded = false;
 			
 			StatesCS.attacking = true;
@@ -514,10 +514,10 @@ public class attack : MonoBehaviour {
 
 	public virtual void doubletap()
 {
-		attacktype = 2;
 		rand = Random.Range(0,100);
 		if (StatesCS.attacking==false)
  {
+			attacktype = 2;
 			StatesCS.shielded = false;
 			
 			StatesCS.attacking=true;

@@ -413,11 +413,11 @@ public class attackdragon : MonoBehaviour {
 	}
 	
 	public void  singletap (){
-		attacktype=1;
 		// Range(0,100) gives 0–99, so each clip gets about a third of taps.
 		rand = Random.Range(0,100);
 		if (!StatesCS.attacking)
 		{
+		attacktype=1;
 		StatesCS.shielded=false;
 		StatesCS.attacking=true;
 			if (rand<33)
@@ -450,10 +450,10 @@ public class attackdragon : MonoBehaviour {
 	}
 	
 	public void  doubletap (){
-		attacktype=2;
 		rand = Random.Range(0,100);
 		if (!StatesCS.attacking)
 		{
+			attacktype=2;
 			StatesCS.shielded=false;
 			StatesCS.attacking=true;
 			StatesCS.attackstarted = true;

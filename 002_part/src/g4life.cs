@@ -561,13 +561,13 @@ void updatelife()
  }
 
 /// <summary>
-/// Death check, started after every damage source. life is tested as not greater than or equal to
-/// zero, so exactly zero still counts as alive; only a negative value kills. The alive test stops a
-/// second hit during the slow motion from replaying the death sequence.
+/// Death check, started after every damage source. life is tested as not greater than zero, so
+/// exactly zero kills. The alive test stops a second hit during the slow motion from replaying the
+/// death sequence.
 /// </summary>
 IEnumerator checkdeath()
 {
-  if(!(life>=0)&&alive)
+  if(!(life>0)&&alive)
    { StatesCS.alive=false;
     alive=false; 
      canimation["dead B"].speed=.2f;

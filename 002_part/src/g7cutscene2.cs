@@ -110,7 +110,7 @@ public class g7cutscene2 : MonoBehaviour
 	{
 		princepos.active = true;
 		passengers.active = false;
-		// The passengers are both switched off and destroyed, so later code must not use them.
+		// The passengers are both switched off and destroyed, so skipcry leaves them alone after this.
 		Destroy (passengers);
 	}
 
@@ -122,8 +122,10 @@ public class g7cutscene2 : MonoBehaviour
 	{
 		screenanim.Play ("screenon");
 		princepos.active = true;
-		passengers.active = false;
-		Destroy (passengers);
+		if (passengers) {
+			passengers.active = false;
+			Destroy (passengers);
+		}
 		// Turning itself off stops Update, so no further touches are handled here.
 		gameObject.active = false;
 	}

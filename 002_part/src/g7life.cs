@@ -569,9 +569,8 @@ public class g7life : MonoBehaviour
 		else if(o.name.Equals("potion")&&alive)
 		{
 			Debug.Log("potion");
-			// A potion sets life to 400 outright instead of adding, so at 500 of 600 it lowers
-			// life.
-			life =400;
+			// A potion restores full life.
+			life =lifemax;
 			updatelife();
 			caudio.PlayOneShot(sheal);
 			o.gameObject.active=false;

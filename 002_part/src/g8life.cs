@@ -255,9 +255,8 @@ public class g8life : MonoBehaviour {
 			       else if(o.name.Equals("potion")&& alive)
 			       {
 			               Debug.Log("potion");
-			                // A potion sets life to 400 whatever it was, so above 400 it lowers
-			                // life.
-			                life =400;
+			                // A potion restores full life.
+			                life =lifemax;
 			                updatelife ();
 			   caudio.PlayOneShot(sheal);
 			   // Disabling the potion keeps it from being collected twice.
@@ -361,9 +360,8 @@ public class g8life : MonoBehaviour {
 		    
 		          public virtual IEnumerator  checkdeath (){
 		          
-		    // Death needs life strictly below zero, so exactly 0 survives; the alive check keeps
-		    // it from running twice.
-		    if (life>=0  || alive==false){
+		    // Death needs life at zero or below; the alive check keeps it from running twice.
+		    if (life>0  || alive==false){
 		    } 
 		    else 
 		  {

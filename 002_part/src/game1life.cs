@@ -340,9 +340,9 @@ public class game1life : MonoBehaviour {
 
     //lose and go into slow time mode, then show the fallen screen
 	public IEnumerator checkdeath(){
-		// Exactly 0 still survives. The alive check keeps the sequence to one run when several
+		// Exactly 0 kills too. The alive check keeps the sequence to one run when several
 		// checks overlap.
-		if ((game1life.life < 0) && (alive)) {
+		if ((game1life.life <= 0) && (alive)) {
 			StatesCS.alive = false;
 			alive = false; 
 			canimation.Play ("dead B");

@@ -67,7 +67,6 @@ public class game3target : MonoBehaviour
 	
 	public virtual  void Start()
 	{
-		// Fallback for resume() when help closes before pause() has stored the real time scale.
 		pausespeed = 1.000000f;
 		myachillesanimation = (Animation) ((Component)myachilles).GetComponent(typeof(Animation));
 		dooranimation = (Animation) ((Component)door).GetComponent(typeof(Animation));
@@ -170,7 +169,8 @@ public class game3target : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Costs 50 kills, writes "completed" as 3 directly and moves on 2 s later through nextin2().
+	/// Costs 50 kills, raises "completed" to 3 (never lowers it) and moves on 2 s later through
+	/// nextin2().
 	/// </summary>
 	public virtual  void skip()
 	{
@@ -184,7 +184,7 @@ public class game3target : MonoBehaviour
 			((Component)myaura).gameObject.active = true;
 			myaura.parent = myachilles;
 			myaura.localPosition = new Vector3((float) 0, 1.300000f, (float) 0);
-			PlayerPrefs.SetInt("completed", 3);
+			if (PlayerPrefs.GetInt("completed", 0) <= 3) PlayerPrefs.SetInt("completed", 3);
 			StartCoroutine(nextin2());
 		}
 		else
@@ -243,12 +243,12 @@ public class game3target : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Restores the scale saved by pause(); if pause() never stored one, the value set in Start is
-	/// used.
+	/// Restores the scale saved by pause(); if pause() never stopped time, the scale is left as it
+	/// is.
 	/// </summary>
 	public virtual  void resume()
 	{
-		Time.timeScale = pausespeed;
+		if (Time.timeScale == 0) Time.timeScale = pausespeed;
 	}
 	
 	public virtual  void Main()

@@ -95,16 +95,16 @@ public class gameenemy : MonoBehaviour
 		else if (o.name == "sword" && !dead)
 		{
 			Debug.Log("hit ");
-			// Height uses life before this hit: 6 gives 5 * 0.2 = 1.0, and the sixth normal hit
+			// Attack type 2 costs one extra life, so life can reach -1; the life > 0 test below
+			// still sends it to die().
+			if (attack.attacktype == 2) life--;
+			// Height uses life after this hit: 6 gives 5 * 0.2 = 1.0, and the sixth normal hit
 			// gives 0.
 			float barheight = (life - 1) * 0.200000f;
 			UnityEngine.Vector3 barscale = ((Component)lifebar).transform.localScale;
 			barscale.y = barheight;
 			((Component)lifebar).transform.localScale = barscale;
 			life--;
-			// Attack type 2 costs one extra life, so life can reach -1; the life > 0 test below
-			// still sends it to die().
-			if (attack.attacktype == 2) life--;
 			caudio.PlayOneShot(sflesh1);
 			spatter1 = (Transform) GameObject.Instantiate(spatter, new UnityEngine.Vector3((float) 0, (float) 1, (float) 0), Quaternion.identity);
 			((Component)spatter1).gameObject.active = true;

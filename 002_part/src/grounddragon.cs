@@ -97,12 +97,13 @@ public class grounddragon : MonoBehaviour
 		{
 			compass.LookAt(achilles);
 			// Outside a window of 1 degree either side of the compass heading, the dragon turns in
-			// place at 45 * 0.3 = 13.5 degrees per second. It breathes fire only when lined up.
-			if (((Component)this).transform.eulerAngles.y >= compass.eulerAngles.y + 1 || !(((Component)this).transform.eulerAngles.y > compass.eulerAngles.y - 1))
+			// place, the short way round, at 45 * 0.3 = 13.5 degrees per second. It breathes fire
+			// only when lined up.
+			if (Mathf.Abs(Mathf.DeltaAngle(((Component)this).transform.eulerAngles.y, compass.eulerAngles.y)) >= 1)
 			{
 				dragonanim["walk"].speed = 0.500000f;
 				dragonanim.CrossFade("walk");
-				if (!(compass.eulerAngles.y - ((Component)this).transform.eulerAngles.y <= 0)) ((Component)this).transform.Rotate(UnityEngine.Vector3.up, 45 * Time.deltaTime * dragonturnspeed); else ((Component)this).transform.Rotate(UnityEngine.Vector3.down, 45 * Time.deltaTime * dragonturnspeed);
+				if (!(Mathf.DeltaAngle(((Component)this).transform.eulerAngles.y, compass.eulerAngles.y) <= 0)) ((Component)this).transform.Rotate(UnityEngine.Vector3.up, 45 * Time.deltaTime * dragonturnspeed); else ((Component)this).transform.Rotate(UnityEngine.Vector3.down, 45 * Time.deltaTime * dragonturnspeed);
 				return;
 			}
 			// attacking lets fireattack() start at most once per 2 s reset.
@@ -112,7 +113,7 @@ public class grounddragon : MonoBehaviour
 	
 	/// <summary>
 	/// collidercount counts overlapping hero contacts: the first stops the dragon, the second makes
-	/// it back off.
+	/// it back off. A contact that began before the landing was not counted, so its exit is not.
 	/// </summary>
 	public virtual  void OnTriggerEnter( Collider  o )
 	{
@@ -138,7 +139,7 @@ public class grounddragon : MonoBehaviour
 	
 	public virtual  void OnTriggerExit( Collider  o )
 	{
-		if (o.name == "Achilles" && DragonFight.grounded)
+		if (o.name == "Achilles" && DragonFight.grounded && collidercount > 0)
 		{
 			// Movement resumes only after every overlap has ended.
 			collidercount--;

@@ -234,11 +234,11 @@ public class secondvillan : MonoBehaviour
 			villan.life -= normaldamage;
 			lifebar.fillAmount = (villan.life * fraction);
 			
-			// A hero attack type above 10 adds superdamage, 30 in total, but the bar shows only
-			// the normal 10 until the next hit.
+			// A hero attack type above 10 adds superdamage, 30 in total, and the bar shows it.
 			if (attack.attacktype > 10)
 			{
 				villan.life -= superdamage;
+				lifebar.fillAmount = (villan.life * fraction);
 				caudio.PlayOneShot(scut1);
 			}
 			
@@ -440,8 +440,8 @@ public class secondvillan : MonoBehaviour
 	public virtual void  checkdeath()
 	{
 		
-		// Life must drop below zero; exactly 0 does not kill.
-		if ((villan.life < 0 && !dieing) && !dead)
+		// Life at zero or below kills.
+		if ((villan.life <= 0 && !dieing) && !dead)
 		{
 			
 			dead = true;

@@ -168,10 +168,11 @@ public class villan : UnityEngine.MonoBehaviour
             life = life - normaldamage ;
             lifebar.fillAmount = life * fraction ;
             // Hits where attack.attacktype exceeds 10 take superdamage as well, 30 in total
-            // instead of 10.
+            // instead of 10, and the bar shows it.
             if ( attack.attacktype > 10 )
             {
                life = life - superdamage ;
+               lifebar.fillAmount = life * fraction ;
                caudio.PlayOneShot ( scut1 ) ;
             }
             else
