@@ -96,14 +96,15 @@ public class grounddragon : MonoBehaviour
 		else if (go == 0 || go == -1) if (DragonFight.grounded)
 		{
 			compass.LookAt(achilles);
+			float turn = Mathf.DeltaAngle(((Component)this).transform.eulerAngles.y, compass.eulerAngles.y);
 			// Outside a window of 1 degree either side of the compass heading, the dragon turns in
 			// place, the short way round, at 45 * 0.3 = 13.5 degrees per second. It breathes fire
 			// only when lined up.
-			if (Mathf.Abs(Mathf.DeltaAngle(((Component)this).transform.eulerAngles.y, compass.eulerAngles.y)) >= 1)
+			if (Mathf.Abs(turn) >= 1)
 			{
 				dragonanim["walk"].speed = 0.500000f;
 				dragonanim.CrossFade("walk");
-				if (!(Mathf.DeltaAngle(((Component)this).transform.eulerAngles.y, compass.eulerAngles.y) <= 0)) ((Component)this).transform.Rotate(UnityEngine.Vector3.up, 45 * Time.deltaTime * dragonturnspeed); else ((Component)this).transform.Rotate(UnityEngine.Vector3.down, 45 * Time.deltaTime * dragonturnspeed);
+				if (!(turn <= 0)) ((Component)this).transform.Rotate(UnityEngine.Vector3.up, 45 * Time.deltaTime * dragonturnspeed); else ((Component)this).transform.Rotate(UnityEngine.Vector3.down, 45 * Time.deltaTime * dragonturnspeed);
 				return;
 			}
 			// attacking lets fireattack() start at most once per 2 s reset.

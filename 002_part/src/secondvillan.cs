@@ -232,19 +232,18 @@ public class secondvillan : MonoBehaviour
 		if (((o.name == "sword" && !dead) && vulnerable))
 		{
 			villan.life -= normaldamage;
-			lifebar.fillAmount = (villan.life * fraction);
 			
 			// A hero attack type above 10 adds superdamage, 30 in total, and the bar shows it.
 			if (attack.attacktype > 10)
 			{
 				villan.life -= superdamage;
-				lifebar.fillAmount = (villan.life * fraction);
 				caudio.PlayOneShot(scut1);
 			}
 			
 			else 
 			caudio.PlayOneShot(scut2);
 			
+			lifebar.fillAmount = (villan.life * fraction);
 			spatterA();
 			checkdeath();
 		}

@@ -166,19 +166,18 @@ public class villan : UnityEngine.MonoBehaviour
          else
          {
             life = life - normaldamage ;
-            lifebar.fillAmount = life * fraction ;
             // Hits where attack.attacktype exceeds 10 take superdamage as well, 30 in total
             // instead of 10, and the bar shows it.
             if ( attack.attacktype > 10 )
             {
                life = life - superdamage ;
-               lifebar.fillAmount = life * fraction ;
                caudio.PlayOneShot ( scut1 ) ;
             }
             else
             {
                caudio.PlayOneShot ( scut2 ) ;
             }
+            lifebar.fillAmount = life * fraction ;
             spatterA (  ) ;
             checkdeath (  ) ;
          }
